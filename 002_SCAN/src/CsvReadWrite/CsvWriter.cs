@@ -1,0 +1,207 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using System.IO;
+
+namespace CsvReadWrite
+{
+    public class CsvWriter : IDisposable
+    {
+        public CsvWriter(string path) : this(path, Encoding.Default) { }
+        public CsvWriter(string path, Encoding encoding)
+        {
+            // FileMode.Create truncates an existing file.
+            FileStream stream = new FileStream(path, FileMode.Create, FileAccess.ReadWrite);
+
+            writer = new StreamWriter(stream, encoding);
+        }
+
+      public Encoding Encoding { get { return writer.Encoding; } }
+      public string NewLine { get { return writer.NewLine; } set { writer.NewLine = value; } }
+
+        private StreamWriter writer = null;
+        public void Close()
+        {
+            if (null == writer)
+            {
+              return;
+            }
+            writer.Close();
+        }
+
+        public void Dispose()
+        {
+            if (null == writer)
+            {
+              return;
+            }
+            writer.Close();
+            writer.Dispose();
+            writer = null;
+        }
+
+      public void Flush()
+      {
+        writer.Flush();
+      }
+      public void Write<T>(List<List<T>> data)
+      {
+        foreach (List<T> row in data)
+        {
+          WriteRow(row);
+        }
+      }
+      /// <summary>
+      /// A field holding the NewLine text, a comma or a quote is quoted and its quotes are doubled,
+      /// so a"b becomes "a""b". An empty row writes a blank line. A null element throws.
+      /// </summary>
+      public void WriteRow<T>(List<T> row)
+      {
+        StringBuilder builder = new StringBuilder();
+        foreach (T column in row)
+        {
+          string s = column.ToString();
+
+          if (s.Contains(this.NewLine) || s.Contains(",") || s.Contains("\""))
+          {
+            s = s.Replace("\"", "\"\"");
+            builder.Append("\"");
+            builder.Append(s);
+            builder.Append("\"");
+          }
+          else
+          {
+            builder.Append(s);
+          }
+          builder.Append(",");
+        }
+
+        if (builder.Length > 0)
+          builder.Remove(builder.Length - 1, 1);// remove at last
+        writer.WriteLine(builder);
+      }
+    }
+  public static class StreamReaderExtention
+  {
+    /// <summary>
+    /// Reads one character at a time until the delimiter matches or the stream ends, and drops the
+    /// delimiter from the result. A read of one character or fewer returns null.
+    /// </summary>
+    public static string ReadLine(this StreamReader sr, string delimiter)
+    {
+      StringBuilder currentLine = new StringBuilder();
+      char[] temp = new char[1];
+      StringBuilder comparedString = new StringBuilder();
+      bool tempBool = false;
+      do
+      {
+        sr.Read(temp, 0, 1);
+        currentLine.Append(temp);
+        comparedString.Append(temp);
+
+        if (!delimiter.StartsWith(comparedString.ToString()))
+        {
+          comparedString = new StringBuilder();
+        }
+        else
+        {
+          if (delimiter == comparedString.ToString())
+            tempBool = true;
+        }
+      }
+      while (!sr.EndOfStream && !tempBool);
+      if (currentLine.Length <= 1)
+      {
+        return null;
+      }
+      else
+      {
+        if (tempBool == true)
+        {
+          currentLine = currentLine.Remove(currentLine.Length - delimiter.Length, delimiter.Length);
+        }
+        return currentLine.ToString();
+      }
+    }
+  }
+    public class CsvReader : IDisposable
+    {
+        public CsvReader(string path) : this(path, Encoding.Default) { }
+        public CsvReader(string path, Encoding encoding)
+        {
+            FileStream stream = new FileStream(path, FileMode.Open, FileAccess.Read);
+
+            reader = new StreamReader(stream, encoding);
+        }
+        public CsvReader(Stream stream)
+        {
+            reader = new StreamReader(stream);
+        }
+        /// <summary>
+        /// Unicode is used for both encoding and decoding, so the text reads back unchanged.
+        /// </summary>
+        public CsvReader(StringBuilder data) {
+          byte[] buffer = System.Text.Encoding.Unicode.GetBytes(data.ToString());
+          MemoryStream stream = new MemoryStream(buffer);
+          reader = new StreamReader(stream, System.Text.Encoding.Unicode);
+        }
+
+      private bool isQuotedField = false;
+      private StreamReader reader = null;
+        public void Close()
+        {
+            if (null == reader)
+            {
+              return;
+            }
+            reader.Close();
+        }
+
+        public void Dispose()
+        {
+            if (null == reader)
+            {
+              return;
+            }
+
+            reader.Close();
+            reader.Dispose();
+            reader = null;
+        }
+
+        public List<string> ReadRow()
+        {
+            StreamReader sr = reader;
+            string line = string.Empty;
+            StringBuilder readingField = new StringBuilder();
+          // This calls StreamReader's own ReadLine, not the delimiter extension.
+          if ((line = sr.ReadLine()) != null) {
+            List<string> currentData = new List<string>();
+
+            // Splits on every comma, quoted or not, then trims " and ' from both ends of each
+            // piece. Example: a,"b",'c' gives [a, b, c]. An empty line gives one empty field.
+            string[] data = line.Split(",".ToCharArray());
+            for (int i = 0; i < data.Length; ++i)
+            {
+                string d = data[i];
+                string s = d.Trim("\"'".ToCharArray());
+
+                currentData.Add(s);
+            }
+
+                return currentData;
+          } else return null; 
+        }
+
+        public List<List<string>> ReadToEnd() {
+          List<List<string>> value = new List<List<string>>();
+
+          List<string> line = new List<string>();
+          while ((line = ReadRow()) != null) {
+            value.Add(line);
+          }
+          return value;
+        }
+    }
+}
