@@ -62,10 +62,9 @@ namespace SCAN
             Module[] modules = myType.Assembly.GetModules();
             string myName = modules[0].FullyQualifiedName;
 
-            // The module path is cut at its last backslash, so "\Program Files\SCAN\SCAN.exe"
-            // gives "\Program Files\SCAN". A path with no backslash makes ipos -1 and Substring
-            // throws.
-            int ipos = myName.LastIndexOf(@"\");
+            // The module path is cut at its last directory separator, so on the device
+            // "\Program Files\SCAN\SCAN.exe" gives "\Program Files\SCAN".
+            int ipos = myName.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
             this.AppPath = myName.Substring(0, ipos);
 
             // ディセーブル

@@ -143,7 +143,7 @@ namespace SCAN
             _Form_Instance = this;
             // Store the application path
             string s = this.GetType().Assembly.GetModules()[0].FullyQualifiedName;
-            int li = s.LastIndexOf("\\");
+            int li = s.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
             AppPath = s.Substring(0, li);
 
             Bt.ScanLib.Control.btScanDisable();

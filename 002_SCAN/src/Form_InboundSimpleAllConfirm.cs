@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using System.Data.SqlServerCe;
 using System.Linq;
 
 namespace SCAN

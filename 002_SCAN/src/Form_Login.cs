@@ -245,7 +245,7 @@ namespace SCAN
             _Form_LoginInstance = this;
 
             string path = this.GetType().Assembly.GetModules()[0].FullyQualifiedName;
-            int index = path.LastIndexOf("\\");
+            int index = path.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
             AppPath = path.Substring(0, index);
 
             SetUserInfo();

@@ -188,10 +188,10 @@ namespace SCAN
             // open one.
             Form_Menu._Form_MenuInstance = this;
 
-            // The path of the first module is cut at its last backslash to keep only the folder,
+            // The path of the first module is cut at its last directory separator to keep only the folder,
             // e.g. "\Program Files\Scan\app.exe" gives "\Program Files\Scan".
             string g = this.GetType().Assembly.GetModules()[0].FullyQualifiedName;
-            int p = g.LastIndexOf("\\");
+            int p = g.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
             AppPath = g.Substring(0, p);
 
             // The login form must have set its static instance before the menu loads, or this line

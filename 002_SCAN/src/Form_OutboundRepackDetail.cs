@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using resolution;
+using SCAN.resolution;
 using SCAN.lib;
 using db = SCAN.lib.db;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using SCAN.lib;
-using SCAN.lib.lorvelix;
 using System.ComponentModel;
 using System.Drawing;
 using System.Linq;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 
-using BT.SYS.JWS;
 
 namespace SCAN
 {

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using SCAN.lib.lorvelix;
 using SCAN.lib;
 
 namespace SCAN

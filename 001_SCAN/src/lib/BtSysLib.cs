@@ -1,4 +1,3 @@
-using Bt;
 using Bt.LibDef;
 
 namespace SCAN.lib

@@ -4,9 +4,6 @@ using System.Text;
 using System.Windows.Forms;
 using System.IO.Ports;
 using Bt.CommLib;
-using Bt.BaseLib;
-using SCAN.lib.ComEvent;
-using SCAN.lib.Sound;
 using SCAN.lib;
 using Bt.SysLib;
 

@@ -42,9 +42,15 @@ namespace SCAN.lib
 
         public DbTable() { }
     
-        public DbTable(string[] row)
+        public DbTable(string[] row) { }
+
+        /// <summary>
+        /// Puts the row's values into the columns by position; each derived constructor calls it
+        /// once it has set its columns.
+        /// </summary>
+        protected void setRow(string[] row)
         {
-                
+
             string[] cols = new string[__COLUMNS.Keys.Count];
             __COLUMNS.Keys.CopyTo(cols, 0);
 
@@ -193,14 +199,14 @@ namespace SCAN.lib
             return queryResults;
         }
 
-        public List<string[]> @get(Dictionary<string, string> cols, string where, string limit, string orderby, string ordertype)
+        public List<string[]> @get(Dictionary<string, string> column_values, string constraint_clause, string limit = null, string orderby = null, string ordertype = null)
         {
             ordertype= ordertype ?? "Asc"; // default value
 
             List<string[]> queryResults= new List<string[]>();
 
             string _query = "SELECT "+ (limit != null ? " TOP "+ limit +" " : "")
-            + getColumns(cols) +" FROM "+ __TABLE + (where != null ? " WHERE " + where : "")
+            + getColumns(column_values) +" FROM "+ __TABLE + (constraint_clause != null ? " WHERE " + constraint_clause : "")
             + (orderby != null ? " ORDER BY "+ orderby +" "+ ordertype +"" : "");
           
             logger.Log("SQL: " + _query);

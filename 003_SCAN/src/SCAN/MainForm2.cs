@@ -56,9 +56,9 @@ namespace SCAN
             _MainForm2Instance = this;
             //基底モジュールのフルパス取得
             String tmp = this.GetType().Assembly.GetModules()[0].FullyQualifiedName;
-            // The folder part of the module path. The ini file is saved and loaded here. If the
-            // path held no backslash, LastIndexOf would return -1 and Substring would throw.
-            int last_pos = tmp.LastIndexOf("\\");
+            // The folder part of the module path, cut at its last directory separator (a
+            // backslash on the device). The ini file is saved and loaded here.
+            int last_pos = tmp.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
             AppPath = tmp.Substring(0, last_pos);
         }
 

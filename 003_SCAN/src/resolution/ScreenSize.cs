@@ -4,7 +4,7 @@ using System.Resources;
 using Microsoft.WindowsCE.Forms; 
 using System.Drawing; 
 
-namespace resolution
+namespace SCAN.resolution
 {
     ///////////////////////////////////////////////////////////////////////////////////
     //! VGA/QVGA解像度変換クラス

@@ -1,12 +1,36 @@
 using System;
 using System.Collections.Generic;
 using SCAN.lib;
-using SCAN.lib.SCDebug;
 
 namespace SCAN.lib.db
 {
     public class HT_IB : DbTable
     {
+        /// <summary>
+        /// Column names of HT_IB, also used by HT_IB_RP.
+        /// </summary>
+        public static class Column
+        {
+            public static string id = "id";
+            public static string itemId = "item_id";
+            public static string itemDvsnId = "item_dvsn_id";
+            public static string customerId = "customer_id";
+            public static string customerDvsnId = "customer_dvsn_id";
+            public static string pkgQtyAct = "pkg_qty_act";
+            public static string pkgTypeAct = "pkg_type_act";
+            public static string pcQtyAct = "pc_qty_act";
+            public static string locationId = "location_id";
+            public static string locationDvsnId = "location_dvsn_id";
+            public static string productDate = "product_date";
+            public static string status = "status";
+            public static string createDate = "create_date";
+            public static string createTime = "create_time";
+            public static string createBy = "create_by";
+            public static string updateDate = "update_date";
+            public static string updateTime = "update_time";
+            public static string updateBy = "update_by";
+        }
+
     /// <summary>
     /// Readonly, so the table name can be set only in the constructors.
     /// </summary>
@@ -58,8 +82,7 @@ namespace SCAN.lib.db
         }
 
         /// <summary>
-        /// The base constructor runs before this body, so __TABLE and __COLUMNS are still null
-        /// while it executes.
+        /// The row's values are put into the columns by position once they are set.
         /// </summary>
         public HT_IB(String[] dat) : base(dat)
         {
@@ -85,6 +108,8 @@ namespace SCAN.lib.db
                 , { "update_time",""}
                 , { "update_by",""}
                 , { "act_type",""}
-            };        }
+            };
+            setRow(dat);
+        }
     }
 }

@@ -53,7 +53,7 @@ namespace SCAN.lib.db
         }
 
         /// <summary>
-        /// Passes p to the base class first, then assigns COLUMNS to a fresh all-empty map.
+        /// Assigns COLUMNS a fresh map, then puts p's values into it by position.
         /// </summary>
         public HT_IB_RC(String[] p)
             : base(p)
@@ -80,6 +80,7 @@ namespace SCAN.lib.db
                 {"update_time",""},
                 {"update_by",""},
             };
+            setRow(p);
         }
     }
 }

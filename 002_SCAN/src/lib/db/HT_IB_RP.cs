@@ -42,7 +42,7 @@ namespace SCAN.lib.db
         }
 
         /// <summary>
-        /// base(data) runs before TABLE and COLUMNS are assigned here.
+        /// The row's values are put into the columns by position once TABLE and COLUMNS are set.
         /// </summary>
         public HT_IB_RP(string[] data)
             : base(data)
@@ -66,6 +66,7 @@ namespace SCAN.lib.db
                 {HT_IB.Column.updateTime,""},
                 {HT_IB.Column.updateBy,""}
 			};
+            setRow(data);
         }
     }
 }

@@ -93,6 +93,7 @@ namespace SCAN.lib.db
                 {"update_by", ""}, //更新者ｺｰﾄﾞ
                 {"act_type", ""}, //実績決定方法
             };
+            setRow(p);
         }
     }
 }

@@ -82,8 +82,8 @@ namespace SCAN.lib.db
         }
 
         /// <summary>
-        /// Takes the same fixed column list as the parameterless constructor; the array is handed
-        /// only to the base, and the map is rebuilt empty afterwards.
+        /// Takes the same fixed column list as the parameterless constructor, then puts p's values
+        /// into it by position.
         /// </summary>
         public HT_OB_RC(string[] p)
             : base(p)
@@ -111,6 +111,7 @@ namespace SCAN.lib.db
             dic.Add("update_by", "");
 
             COLUMNS = dic;
+            setRow(p);
         }
 
     }

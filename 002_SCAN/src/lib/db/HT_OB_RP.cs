@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Data.SqlServerCe;
 
 namespace SCAN.lib.db
 {
@@ -82,6 +81,7 @@ namespace SCAN.lib.db
                 {"update_time",""},
                 {"update_by",""}
             };
+            setRow(p);
         }
         #endregion
 

@@ -69,6 +69,7 @@ namespace SCAN.lib.db
                 {"create_time", ""},
                 {"create_by", ""}
             };
+            setRow(p);
         }
         #endregion
 

@@ -45,6 +45,7 @@ namespace SCAN.lib.db
             columns.Add("create_time", "");
             columns.Add("create_by", "");
             this.COLUMNS = columns;
+            setRow(record);
         }
 
         /// <summary>

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Data.Common;
-using System.Data.SQLite;
 
 namespace SCAN.lib.db
 {
@@ -38,6 +37,7 @@ namespace SCAN.lib.db
             fields.Add("create_time", "");
             fields.Add("create_by", "");
             COLUMNS = fields;
+            setRow(row);
         }
 
         private static Dictionary<string, int> _BoxSizeList = null;

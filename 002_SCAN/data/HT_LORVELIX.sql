@@ -1,0 +1,258 @@
+-- Schema of the terminal's database HT_LORVELIX.db: one table a class of SCAN.lib.db, with
+-- Schedule (001_SCAN/src/Schedule.cs) and Undetect_sno (UnidentifySerialNo).
+CREATE TABLE IF NOT EXISTS MTR_Customer (
+    id TEXT DEFAULT '',
+    division TEXT DEFAULT '',
+    name TEXT DEFAULT '',
+    create_date TEXT DEFAULT '',
+    create_time TEXT DEFAULT '',
+    create_by TEXT DEFAULT ''
+);
+CREATE TABLE IF NOT EXISTS MTR_Item (
+    id TEXT DEFAULT '',
+    division TEXT DEFAULT '',
+    name TEXT DEFAULT '',
+    customer_id TEXT DEFAULT '',
+    customer_dvsn_id TEXT DEFAULT '',
+    unit_price TEXT DEFAULT '',
+    order_point TEXT DEFAULT '',
+    safety_stock TEXT DEFAULT '',
+    trgt_ivnt_turnover TEXT DEFAULT '',
+    location_fix TEXT DEFAULT '',
+    location_last TEXT DEFAULT '',
+    create_date TEXT DEFAULT '',
+    create_time TEXT DEFAULT '',
+    create_by TEXT DEFAULT ''
+);
+CREATE TABLE IF NOT EXISTS MTR_Location (
+    id TEXT DEFAULT '',
+    division TEXT DEFAULT '',
+    name TEXT DEFAULT '',
+    create_date TEXT DEFAULT '',
+    create_time TEXT DEFAULT '',
+    create_by TEXT DEFAULT ''
+);
+CREATE TABLE IF NOT EXISTS MTR_Package (
+    item_id TEXT DEFAULT '',
+    package_id TEXT DEFAULT '',
+    qty TEXT DEFAULT '',
+    create_date TEXT DEFAULT '',
+    create_time TEXT DEFAULT '',
+    create_by TEXT DEFAULT ''
+);
+CREATE TABLE IF NOT EXISTS MTR_Stock (
+    item_id TEXT DEFAULT '',
+    item_dvsn_id TEXT DEFAULT '',
+    customer_id TEXT DEFAULT '',
+    customer_dvsn_id TEXT DEFAULT '',
+    location_id TEXT DEFAULT '',
+    location_dvsn_id TEXT DEFAULT '',
+    product_date TEXT DEFAULT '',
+    qty TEXT DEFAULT '',
+    create_date TEXT DEFAULT '',
+    create_time TEXT DEFAULT '',
+    create_by TEXT DEFAULT ''
+);
+CREATE TABLE IF NOT EXISTS HT_IB (
+    id INTEGER PRIMARY KEY AUTOINCREMENT,
+    item_id TEXT DEFAULT '',
+    item_dvsn_id TEXT DEFAULT '',
+    customer_id TEXT DEFAULT '',
+    customer_dvsn_id TEXT DEFAULT '',
+    pkg_qty_act TEXT DEFAULT '',
+    pkg_type_act TEXT DEFAULT '',
+    pc_qty_act TEXT DEFAULT '',
+    location_id TEXT DEFAULT '',
+    location_dvsn_id TEXT DEFAULT '',
+    product_date TEXT DEFAULT '',
+    status TEXT DEFAULT '',
+    create_date TEXT DEFAULT '',
+    create_time TEXT DEFAULT '',
+    create_by TEXT DEFAULT '',
+    update_date TEXT DEFAULT '',
+    update_time TEXT DEFAULT '',
+    update_by TEXT DEFAULT '',
+    act_type TEXT DEFAULT '',
+    sync INTEGER DEFAULT 0
+);
+CREATE TABLE IF NOT EXISTS HT_IB_RC (
+    id INTEGER PRIMARY KEY AUTOINCREMENT,
+    item_id TEXT DEFAULT '',
+    item_dvsn_id TEXT DEFAULT '',
+    pkg_qty_act TEXT DEFAULT '',
+    pkg_type_act TEXT DEFAULT '',
+    pc_qty_act TEXT DEFAULT '',
+    location_id TEXT DEFAULT '',
+    location_dvsn_id TEXT DEFAULT '',
+    product_date TEXT DEFAULT '',
+    status TEXT DEFAULT '',
+    create_date TEXT DEFAULT '',
+    create_time TEXT DEFAULT '',
+    create_by TEXT DEFAULT '',
+    update_date TEXT DEFAULT '',
+    update_time TEXT DEFAULT '',
+    update_by TEXT DEFAULT '',
+    sync INTEGER DEFAULT 0
+);
+CREATE TABLE IF NOT EXISTS HT_IB_RP (
+    id INTEGER PRIMARY KEY AUTOINCREMENT,
+    item_id TEXT DEFAULT '',
+    item_dvsn_id TEXT DEFAULT '',
+    pkg_qty_act TEXT DEFAULT '',
+    pkg_type_act TEXT DEFAULT '',
+    pc_qty_act TEXT DEFAULT '',
+    location_id TEXT DEFAULT '',
+    location_dvsn_id TEXT DEFAULT '',
+    product_date TEXT DEFAULT '',
+    status TEXT DEFAULT '',
+    create_date TEXT DEFAULT '',
+    create_time TEXT DEFAULT '',
+    create_by TEXT DEFAULT '',
+    update_date TEXT DEFAULT '',
+    update_time TEXT DEFAULT '',
+    update_by TEXT DEFAULT '',
+    sync INTEGER DEFAULT 0
+);
+CREATE TABLE IF NOT EXISTS HT_OB (
+    id INTEGER PRIMARY KEY AUTOINCREMENT,
+    item_id TEXT DEFAULT '',
+    item_dvsn_id TEXT DEFAULT '',
+    customer_id TEXT DEFAULT '',
+    customer_dvsn_id TEXT DEFAULT '',
+    product_date TEXT DEFAULT '',
+    outbound_date TEXT DEFAULT '',
+    pkg_qty_plan TEXT DEFAULT '',
+    pkg_type_plan TEXT DEFAULT '',
+    pc_qty_plan TEXT DEFAULT '',
+    pkg_qty_act TEXT DEFAULT '',
+    pkg_type_act TEXT DEFAULT '',
+    pc_qty_act TEXT DEFAULT '',
+    location_id TEXT DEFAULT '',
+    location_dvsn_id TEXT DEFAULT '',
+    schedule_id TEXT DEFAULT '',
+    status TEXT DEFAULT '',
+    create_date TEXT DEFAULT '',
+    create_time TEXT DEFAULT '',
+    create_by TEXT DEFAULT '',
+    update_date TEXT DEFAULT '',
+    update_time TEXT DEFAULT '',
+    update_by TEXT DEFAULT '',
+    act_type TEXT DEFAULT '',
+    sync INTEGER DEFAULT 0
+);
+CREATE TABLE IF NOT EXISTS HT_OB_RC (
+    id INTEGER PRIMARY KEY AUTOINCREMENT,
+    item_id TEXT DEFAULT '',
+    item_dvsn_id TEXT DEFAULT '',
+    product_date TEXT DEFAULT '',
+    outbound_date TEXT DEFAULT '',
+    pkg_qty_act TEXT DEFAULT '',
+    pkg_type_act TEXT DEFAULT '',
+    pc_qty_act TEXT DEFAULT '',
+    location_id TEXT DEFAULT '',
+    location_dvsn_id TEXT DEFAULT '',
+    status TEXT DEFAULT '',
+    create_date TEXT DEFAULT '',
+    create_time TEXT DEFAULT '',
+    create_by TEXT DEFAULT '',
+    update_date TEXT DEFAULT '',
+    update_time TEXT DEFAULT '',
+    update_by TEXT DEFAULT '',
+    sync INTEGER DEFAULT 0
+);
+CREATE TABLE IF NOT EXISTS HT_OB_RP (
+    id INTEGER PRIMARY KEY AUTOINCREMENT,
+    item_id TEXT DEFAULT '',
+    item_dvsn_id TEXT DEFAULT '',
+    product_date TEXT DEFAULT '',
+    outbound_date TEXT DEFAULT '',
+    pkg_qty_act TEXT DEFAULT '',
+    pkg_type_act TEXT DEFAULT '',
+    pc_qty_act TEXT DEFAULT '',
+    location_id TEXT DEFAULT '',
+    location_dvsn_id TEXT DEFAULT '',
+    status TEXT DEFAULT '',
+    create_date TEXT DEFAULT '',
+    create_time TEXT DEFAULT '',
+    create_by TEXT DEFAULT '',
+    update_date TEXT DEFAULT '',
+    update_time TEXT DEFAULT '',
+    update_by TEXT DEFAULT '',
+    sync INTEGER DEFAULT 0
+);
+CREATE TABLE IF NOT EXISTS HT_ST (
+    id INTEGER PRIMARY KEY AUTOINCREMENT,
+    item_id TEXT DEFAULT '',
+    item_dvsn_id TEXT DEFAULT '',
+    location_id TEXT DEFAULT '',
+    location_dvsn_id TEXT DEFAULT '',
+    pkg_qty_act TEXT DEFAULT '',
+    pkg_type_act TEXT DEFAULT '',
+    pc_qty_act TEXT DEFAULT '',
+    product_date TEXT DEFAULT '',
+    status TEXT DEFAULT '',
+    create_date TEXT DEFAULT '',
+    create_time TEXT DEFAULT '',
+    create_by TEXT DEFAULT '',
+    update_date TEXT DEFAULT '',
+    update_time TEXT DEFAULT '',
+    update_by TEXT DEFAULT '',
+    sync INTEGER DEFAULT 0
+);
+CREATE TABLE IF NOT EXISTS HT_CL (
+    id INTEGER PRIMARY KEY AUTOINCREMENT,
+    item_id TEXT DEFAULT '',
+    item_dvsn_id TEXT DEFAULT '',
+    location_id TEXT DEFAULT '',
+    location_dvsn_id TEXT DEFAULT '',
+    olocation_id TEXT DEFAULT '',
+    olocation_dvsn_id TEXT DEFAULT '',
+    pkg_qty_act TEXT DEFAULT '',
+    pkg_type_act TEXT DEFAULT '',
+    pc_qty_act TEXT DEFAULT '',
+    product_date TEXT DEFAULT '',
+    status TEXT DEFAULT '',
+    create_date TEXT DEFAULT '',
+    create_time TEXT DEFAULT '',
+    create_by TEXT DEFAULT '',
+    update_date TEXT DEFAULT '',
+    update_time TEXT DEFAULT '',
+    update_by TEXT DEFAULT '',
+    sync INTEGER DEFAULT 0
+);
+CREATE TABLE IF NOT EXISTS HT_SC (
+    id INTEGER PRIMARY KEY AUTOINCREMENT,
+    item_id TEXT DEFAULT '',
+    item_dvsn_id TEXT DEFAULT '',
+    create_date TEXT DEFAULT '',
+    create_time TEXT DEFAULT '',
+    create_by TEXT DEFAULT '',
+    sync INTEGER DEFAULT 0
+);
+CREATE TABLE IF NOT EXISTS Schedule (
+    id INTEGER PRIMARY KEY AUTOINCREMENT,
+    customer TEXT DEFAULT '',
+    serial_no TEXT DEFAULT '',
+    nsl_no TEXT DEFAULT '',
+    weight TEXT DEFAULT '',
+    vessel_name TEXT DEFAULT '',
+    url_no TEXT DEFAULT '',
+    filename TEXT DEFAULT '',
+    create_date TEXT DEFAULT '',
+    create_time TEXT DEFAULT '',
+    create_by TEXT DEFAULT '',
+    update_date TEXT DEFAULT '',
+    update_time TEXT DEFAULT '',
+    update_by TEXT DEFAULT '',
+    status TEXT DEFAULT '',
+    match_count INTEGER DEFAULT 0,
+    export INTEGER DEFAULT 0
+);
+CREATE TABLE IF NOT EXISTS Undetect_sno (
+    id INTEGER PRIMARY KEY AUTOINCREMENT,
+    barcodetxt TEXT DEFAULT '',
+    create_date TEXT DEFAULT '',
+    create_time TEXT DEFAULT '',
+    create_by TEXT DEFAULT '',
+    export INTEGER DEFAULT 0
+);
