@@ -1,8 +1,6 @@
 using System;
 using System.IO;
 using System.Drawing;
-using System.Reflection;
-using System.Runtime.InteropServices;
 using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
@@ -13,195 +11,16 @@ namespace SCAN
 	/// <summary>
 	/// データ同期
 	/// </summary>
-	public class Form_DS : System.Windows.Forms.Form 
+	public partial class Form_DS : System.Windows.Forms.Form 
 	{
         /// <summary>
-        /// This is set in Form_DS_Load, so it stays null until the form has loaded once.
+        /// Every schedule workbook CSV in csvs is loaded into the database, each row tagged with the
+        /// logged-in user and the file name without extension as its workbook. When there are no
+        /// files or the database does not open, the method returns early; importCSV2Db empties the
+        /// import folder afterwards either way.
         /// </summary>
-        public static Form_DS _FormInstance = null;
-
-        private string AppPath;
-
-        private lib.LogWriter logger = lib.LogWriter.getInstance();
-
-		private string outputPrefix = "";
-		private System.Windows.Forms.Label label1;
-        private Button btnDs1;
-        private Button btnDs3;
-        private Button btnDs2;
-        private System.ComponentModel.IContainer components = null;
-
-		public Form_DS()
-		{
-			InitializeComponent();
-		}
-
-        /// <summary>
-        /// form load
-        /// </summary>
-        /// <param name="sender"></param>
-        /// <param name="e"></param>
-        private void Form_DS_Load(object sender, EventArgs e)
+        private void importScheduleCSV2Db(List<FileInfo> csvs)
         {
-            // QVGA,表示領域を半分
-            if (Screen.PrimaryScreen.Bounds.Width == 240)
-            {
-                // The layout is drawn for a 480-wide screen (client 478 x 615), so a 240-wide QVGA
-                // screen gets it scaled down.
-                resolution.ScreenSize.VGAtoQVGA(this);
-            }
-            // 最小／最大化ボタンだけ表示
-            // Windows CEでは最大化ボタンは使えないみたい
-            this.MaximizeBox = !this.MaximizeBox;
-            this.MinimizeBox = !this.MinimizeBox;
-
-            _FormInstance = this;
-
-            // 実行中のアセンブリの情報を取得
-            Type myType = this.GetType();
-            Module[] modules = myType.Assembly.GetModules();
-            string myName = modules[0].FullyQualifiedName;
-
-            // The module path is cut at its last directory separator, so on the device
-            // "\Program Files\SCAN\SCAN.exe" gives "\Program Files\SCAN".
-            int ipos = myName.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
-            this.AppPath = myName.Substring(0, ipos);
-
-            // ディセーブル
-            Bt.ScanLib.Control.btScanDisable();
-
-            // 出力先ファイル名用のメモリを確保
-            IntPtr buffer = Marshal.AllocCoTaskMem(Marshal.SizeOf(typeof(char)) * 33);
-            try
-            {
-                // ファイル名作成に使うハンディ設定値を取得
-                Bt.SysLib.Terminal.btGetHandyParameter(2, buffer);
-                this.outputPrefix = Marshal.PtrToStringUni(buffer) + "_";
-            }
-            finally
-            {
-                // 確保したメモリは忘れずに解放するように！
-                Marshal.FreeCoTaskMem(buffer);
-            }
-        }
-
-        /// <summary>
-        /// DataImport
-        /// </summary>
-        /// <param name="sender"></param>
-        /// <param name="e"></param>
-        private void btnDs1_Click(object sender, EventArgs e)
-        {
-            // Import and Export both poll checkUsbStatus up to 10 times, 1 second apart, waiting
-            // for it to return 1 before giving up.
-            lib.BtCommLib.openUsb();
-            int waitcount = 10;
-            while (lib.BtCommLib.checkUsbStatus() != 1 && waitcount > 0)
-            {
-                waitcount--;
-                System.Threading.Thread.Sleep(1000);
-            }
-
-            // detached
-            if (waitcount == 0)
-            {
-                MessageBox.Show("Please attach it on the cradle.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
-                return;
-            }
-
-            // The listen file is read from the folder the executable runs from.
-            lib.BtCommLib.listen(AppPath + @"\KPListen.txt");
-        }
-
-        /// <summary>
-        /// エクスポート
-        /// CSVファイル作成後SV側へ転送
-        /// </summary>
-        /// <param name="sender"></param>
-        /// <param name="e"></param>
-        private void btnDs2_Click(object sender, EventArgs e)
-        {
-            // output dir
-            var csv_dir = Form_Login._Form_LoginInstance.CSV_EXPORT_DIR;
-            // This export's CSV files are written first. The directory listing below then also
-            // picks up any file left from an earlier failed upload, so those are sent again.
-            outputCSVFile(csv_dir);
-            // get all csv list
-            
-            List<FileInfo> csvs = lib.Utils.listFile(csv_dir, "*.csv");
-            logger.Log(string.Format("Info: {0} file(s) found.", csvs.Count));
-            // With nothing to send, the cradle is never opened.
-            if (csvs.Count == 0) return;
-
-            // USB接続待ち
-            lib.BtCommLib.openUsb();
-            int waitcount = 10;
-            while (lib.BtCommLib.checkUsbStatus() != 1 && waitcount > 0)
-            {
-                waitcount--;
-                System.Threading.Thread.Sleep(1000);
-            }
-
-            // detached
-            if (waitcount == 0)
-            {
-                MessageBox.Show("Please attach it on the cradle.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
-                return;
-            }
-            
-            // Files are uploaded only when connect returns 0, but disconnect still runs in finally
-            // whatever connect returned.
-            int iret = lib.BtCommLib.connect(10);
-            try
-            {
-                if (iret == 0)
-                {
-
-                    string remote_dir = Form_Login._Form_LoginInstance.CSV_REMOTE_DIR;
-                    foreach (var csvfile in csvs)
-                    {
-                        // CSVファイルをSV側へ転送し、成功したらローカルから削除します。
-                        bool bret = lib.BtCommLib.uploadFile(csvfile.FullName, remote_dir + Path.GetFileName(csvfile.FullName), true, true);
-                        if (bret)
-                            lib.Utils.removeFile(csvfile.FullName);
-                    }
-                }
-            }
-            finally
-            {
-                // ディスコネクト
-                lib.BtCommLib.disconnect(10);
-            }
-        }
-
-
-        /// <summary>
-        /// インポートしたCSVをDBに取り込み、メインメニューへ戻る
-        /// </summary>
-        /// <param name="sender"></param>
-        /// <param name="e"></param>
-        private void btnDs3_Click(object sender, EventArgs e)
-        {
-            // The import runs before the menu is shown, so leaving through Main Menu is what loads
-            // received files into the database.
-            importCSV2Db(Form_Login._Form_LoginInstance.CSV_IMPORT_DIR);
-            Form_Menu._Form_MenuInstance.Show();
-            this.Close();
-        }
-
-
-        /// <summary>
-        /// Every CSV in buffer_dir is loaded into the database, each row tagged with the logged-in
-        /// user and the file name without extension as its workbook. When there are no files or the
-        /// database does not open, the method returns early and the files stay in place.
-        /// </summary>
-        private void importCSV2Db(string buffer_dir)
-        {
-            logger.Log("create dir if not exists [" + buffer_dir + "]");
-            lib.Utils.mkdir(buffer_dir);
-
-            // get all csv list
-            var csvs = lib.Utils.listFile(buffer_dir, "*.csv");
             if (csvs.Count == 0) return;
 
             logger.Log(string.Format("Importing CSV {0} files", csvs.Count));
@@ -239,8 +58,6 @@ namespace SCAN
                     reader.Close();
                 }
             }
-            // This runs after all files are read, whether or not every insert succeeded.
-            lib.Utils.removeDirectory(buffer_dir, false);
             logger.Log(string.Format("total import {0} records.", flagCount));
             lib.SqliteDb.closeDB();
         }
@@ -249,7 +66,7 @@ namespace SCAN
         /// find workbook and write them out in CSV file
         /// </summary>
         /// <param name="buffer_dir"></param>
-        private void outputCSVFile(string buffer_dir)
+        private void outputScheduleCSVFile(string buffer_dir)
         {
             // This writes one CSV per workbook into buffer_dir. Unsuccessful workbooks also get a
             // _NG file for their NG rows, and unidentified serial numbers go to one timestamped
@@ -612,91 +429,6 @@ namespace SCAN
             {
             }
         }
-
-		/// <summary>
-		/// Clean up any resources being used.
-		/// </summary>
-		protected override void Dispose( bool disposing )
-		{
-			if( disposing && components != null )
-			{
-				components.Dispose();
-			}
-			base.Dispose( disposing );
-		}
-
-		#region Windows Form Designer generated code
-		/// <summary>
-		/// Required method for Designer support - do not modify
-		/// the contents of this method with the code editor.
-		/// </summary>
-		private void InitializeComponent()
-		{
-            this.label1 = new System.Windows.Forms.Label();
-            this.btnDs1 = new System.Windows.Forms.Button();
-            this.btnDs3 = new System.Windows.Forms.Button();
-            this.btnDs2 = new System.Windows.Forms.Button();
-            this.SuspendLayout();
-            // 
-            // label1
-            // 
-            this.label1.BackColor = System.Drawing.Color.MidnightBlue;
-            this.label1.Font = new System.Drawing.Font("Meiryo UI", 28F, System.Drawing.FontStyle.Bold);
-            this.label1.ForeColor = System.Drawing.SystemColors.ControlLightLight;
-            this.label1.Location = new System.Drawing.Point(0, 0);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(478, 51);
-            this.label1.Text = "Data Sync";
-            this.label1.TextAlign = System.Drawing.ContentAlignment.TopCenter;
-            // 
-            // btnDs1
-            // 
-            this.btnDs1.Font = new System.Drawing.Font("Arial", 24F, System.Drawing.FontStyle.Bold);
-            this.btnDs1.Location = new System.Drawing.Point(70, 139);
-            this.btnDs1.Name = "btnDs1";
-            this.btnDs1.Size = new System.Drawing.Size(338, 70);
-            this.btnDs1.TabIndex = 2;
-            this.btnDs1.Text = "Import";
-            this.btnDs1.Click += new System.EventHandler(this.btnDs1_Click);
-            // 
-            // btnDs3
-            // 
-            this.btnDs3.Font = new System.Drawing.Font("Arial", 24F, System.Drawing.FontStyle.Bold);
-            this.btnDs3.Location = new System.Drawing.Point(70, 374);
-            this.btnDs3.Name = "btnDs3";
-            this.btnDs3.Size = new System.Drawing.Size(338, 70);
-            this.btnDs3.TabIndex = 3;
-            this.btnDs3.Text = "Main Menu";
-            this.btnDs3.Click += new System.EventHandler(this.btnDs3_Click);
-            // 
-            // btnDs2
-            // 
-            this.btnDs2.Font = new System.Drawing.Font("Arial", 24F, System.Drawing.FontStyle.Bold);
-            this.btnDs2.Location = new System.Drawing.Point(70, 255);
-            this.btnDs2.Name = "btnDs2";
-            this.btnDs2.Size = new System.Drawing.Size(338, 70);
-            this.btnDs2.TabIndex = 5;
-            this.btnDs2.Text = "Export";
-            this.btnDs2.Click += new System.EventHandler(this.btnDs2_Click);
-            // 
-            // Form_DS
-            // 
-            this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-            this.BackColor = System.Drawing.Color.Lavender;
-            this.ClientSize = new System.Drawing.Size(478, 615);
-            this.ControlBox = false;
-            this.Controls.Add(this.btnDs2);
-            this.Controls.Add(this.btnDs3);
-            this.Controls.Add(this.btnDs1);
-            this.Controls.Add(this.label1);
-            this.Name = "Form_DS";
-            this.TopMost = true;
-            this.Load += new System.EventHandler(this.Form_DS_Load);
-            this.ResumeLayout(false);
-
-		}
-		#endregion
 
 		
 	}

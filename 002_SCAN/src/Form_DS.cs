@@ -13,7 +13,7 @@ using System.Runtime.InteropServices;
 
 namespace SCAN
 {
-    public class Form_DS : Form
+    public partial class Form_DS : Form
     {
         // The Form Instance
         public static Form_DS _Form_Instance;
@@ -207,6 +207,7 @@ namespace SCAN
             // Export files are written and the database rows marked synced before the cradle is
             // checked, so a missing cradle leaves the CSV files in place for the next attempt.
             outputCSVFile(path); //X output file
+            outputScheduleCSVFile(path);
             List<FileInfo> files = Utils.listFile(path, "*.csv");
             logger.Log(String.Format("Info: {0} file(s) found.", files.Count));
 
@@ -274,6 +275,7 @@ namespace SCAN
             Thread.Sleep(200);
 
             logger.Log(string.Format("Importing CSV {0} files", files.Count));
+            List<FileInfo> workbooks = new List<FileInfo>();
             foreach (FileInfo file in files)
             {
                 int count = 0;
@@ -326,10 +328,11 @@ namespace SCAN
                                 colDefault.Remove(item);
                             };
                             break;
-                        // Unknown file names are skipped; the finally block still closes the
-                        // reader.
+                        // Any other name is a schedule workbook, loaded after the master files by
+                        // importScheduleCSV2Db; the finally block still closes the reader.
                         default:
-                            logger.Log("Filename[" + fn + "] not supported!");
+                            logger.Log("Filename[" + fn + "] is a schedule workbook");
+                            workbooks.Add(file);
                             continue;
                     }
 
@@ -365,6 +368,8 @@ namespace SCAN
                 
                 logger.Log(String.Format("total import {0} records.", count));
             }
+            importScheduleCSV2Db(workbooks);
+
             // The import directory is emptied after every file is processed, whether or not each
             // file loaded.
             Utils.removeDirectory(buffer_dir, false);

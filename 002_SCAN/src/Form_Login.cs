@@ -312,7 +312,13 @@ namespace SCAN
         }
         private void removeExpireData()
         {
-
+            SqliteDb.execute(UnidentifySerialNo.getRemoveExpireSql());
+            // Each select lists the workbooks (filename, maxdate) to remove: those untouched for
+            // 10 days, and the fully successful ones untouched for 3 days.
+            foreach (string workbooks in new string[] { Schedule.getRemoveExpireSql(), Schedule.getRemoveOldSuccessSql() })
+            {
+                SqliteDb.execute("DELETE FROM Schedule WHERE filename IN (SELECT filename FROM (" + workbooks + "))");
+            }
         }
         private void cmbUsername_SelectedIndexChanged(object sender, EventArgs e)
         {

@@ -23,6 +23,7 @@ namespace SCAN
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.Label lbDevNo;
         private System.Windows.Forms.Button btnStockManagement;
+        private System.Windows.Forms.Button btnQrMatching;
 
         public static Form_Menu _Form_MenuInstance;
 
@@ -49,6 +50,7 @@ namespace SCAN
             this.label2 = new System.Windows.Forms.Label();
             this.lbDevNo = new System.Windows.Forms.Label();
             this.btnStockManagement = new System.Windows.Forms.Button();
+            this.btnQrMatching = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
             // label1
@@ -103,7 +105,7 @@ namespace SCAN
             // btnClose
             // 
             this.btnClose.Font = new System.Drawing.Font("Microsoft Sans Serif", 22F, System.Drawing.FontStyle.Bold);
-            this.btnClose.Location = new System.Drawing.Point(66, 430);
+            this.btnClose.Location = new System.Drawing.Point(66, 511);
             this.btnClose.Name = "btnClose";
             this.btnClose.Size = new System.Drawing.Size(338, 70);
             this.btnClose.TabIndex = 17;
@@ -144,6 +146,16 @@ namespace SCAN
             this.btnStockManagement.Text = "Stock Management";
             this.btnStockManagement.Click += new System.EventHandler(this.btnStockManagement_Click);
             // 
+            // btnQrMatching
+            // 
+            this.btnQrMatching.Font = new System.Drawing.Font("Microsoft Sans Serif", 22F, System.Drawing.FontStyle.Bold);
+            this.btnQrMatching.Location = new System.Drawing.Point(66, 430);
+            this.btnQrMatching.Name = "btnQrMatching";
+            this.btnQrMatching.Size = new System.Drawing.Size(338, 70);
+            this.btnQrMatching.TabIndex = 15;
+            this.btnQrMatching.Text = "QR Matching";
+            this.btnQrMatching.Click += new System.EventHandler(this.btnQrMatching_Click);
+            // 
             // Form_Menu
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
@@ -151,6 +163,7 @@ namespace SCAN
             this.BackColor = System.Drawing.Color.Lavender;
             this.ClientSize = new System.Drawing.Size(478, 615);
             this.ControlBox = false;
+            this.Controls.Add(this.btnQrMatching);
             this.Controls.Add(this.btnStockManagement);
             this.Controls.Add(this.lbDevNo);
             this.Controls.Add(this.label2);
@@ -222,6 +235,13 @@ namespace SCAN
         private void btnStockManagement_Click(object sender, EventArgs e)
         {
             Form temp = new Form_StockManagementMenu();
+            temp.Show();
+            this.Hide();
+        }
+
+        private void btnQrMatching_Click(object sender, EventArgs e)
+        {
+            Form temp = new Form_QrMatching();
             temp.Show();
             this.Hide();
         }
