@@ -15,4 +15,5 @@ if [ ! -d "$dev" ]; then
 fi
 dotnet build -nologo -v q
 if [ -n "$DISPLAY" ]; then exec mono bin/Debug/net48/SCAN.exe; fi
-exec xvfb-run -a mono bin/Debug/net48/SCAN.exe
+# A window manager activates the screens, and each screen turns the scanner on when activated.
+exec xvfb-run -a sh -c 'matchbox-window-manager -use_titlebar no & exec mono bin/Debug/net48/SCAN.exe'

@@ -49,8 +49,8 @@ namespace SCAN.Tests
         }
 
         /// <summary>
-        /// A fresh storage (settings, users, an empty database from the schema) and the login screen
-        /// on it, shown as the program shows it. The program makes one login screen; so do the tests.
+        /// A fresh storage (settings, users, an empty database from the schema) and a fresh login
+        /// screen on it, shown as the program shows it.
         /// </summary>
         public static Form_Login Start()
         {
@@ -63,14 +63,15 @@ namespace SCAN.Tests
             File.Copy(Path.Combine(Data, "Settings.csv"), Path.Combine(Root, "Settings.csv"), true);
             File.Copy(Path.Combine(Data, "UserInfo.csv"), Path.Combine(Root, "UserInfo.csv"), true);
             File.Delete(Path.Combine(Root, "HT_LORVELIX.db"));
-            if (login == null)
-            {
-                login = new Form_Login();
-                Point(login);
-                login.Show();
-            }
+            // What an earlier test left open goes: its forms, their scan handlers, the users read.
+            foreach (Form form in new List<Form>(EnumerateOpen())) form.Dispose();
+            typeof(BtScanLib).GetField("scanevent", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(BtScanLib.getInstance(), null);
+            Users.GetInstance().Clear();
+            login = new Form_Login();
             Point(login);
+            Form_Login._Form_LoginInstance = login;
             SqliteDb.execute(File.ReadAllText(Path.Combine(Data, "HT_LORVELIX.sql")));
+            login.Show();
             return login;
         }
 
@@ -89,7 +90,6 @@ namespace SCAN.Tests
         public static Form_Menu LogIn()
         {
             Form_Login form = Start();
-            if (Form_Menu._Form_MenuInstance != null && !Form_Menu._Form_MenuInstance.IsDisposed) return Form_Menu._Form_MenuInstance;
             Bt.ScanLib.Control.btScanEnable();
             Bt.ScanLib.Control.Trigger("U0001");
             Get<TextBox>(form, "txtPassword").Text = "1234";
