@@ -1,0 +1,154 @@
+using System;
+using System.Windows.Forms;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace SCAN
+{
+    /// <summary>
+    /// Confirms one pending row of Form_InboundSimple, as Form_InboundSimpleAllConfirm does for
+    /// every pending row.
+    /// </summary>
+    public class Form_InboundSimpleConfirm : Form
+    {
+        private MainMenu mainMenu1;
+        private Label lblMessage;
+        private Button btnOk;
+        private Button btnClose;
+        private Label lblItem;
+        private System.ComponentModel.IContainer components = null;
+
+        static readonly SCAN.lib.LogWriter logger = SCAN.lib.LogWriter.getInstance();
+
+        List<SCAN.lib.db.HT_IB> inboundItems;
+        int currentItem;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.mainMenu1 = new MainMenu();
+            this.lblMessage = new Label();
+            this.btnOk = new Button();
+            this.btnClose = new Button();
+            this.lblItem = new Label();
+            this.SuspendLayout();
+            // 
+            // lblMessage
+            // 
+            this.lblMessage.Font = new System.Drawing.Font("Microsoft Sans Serif", 28F, System.Drawing.FontStyle.Regular);
+            this.lblMessage.ForeColor = System.Drawing.Color.Blue;
+            this.lblMessage.Location = new System.Drawing.Point(3, 1);
+            this.lblMessage.Name = "lblMessage";
+            this.lblMessage.Size = new System.Drawing.Size(472, 46);
+            this.lblMessage.Text = "Confirm ?";
+            this.lblMessage.TextAlign = System.Drawing.ContentAlignment.TopCenter;
+            // 
+            // btnOk
+            // 
+            this.btnOk.BackColor = System.Drawing.Color.PaleGreen;
+            this.btnOk.Font = new System.Drawing.Font("Microsoft Sans Serif", 26F, System.Drawing.FontStyle.Regular);
+            this.btnOk.Location = new System.Drawing.Point(28, 121);
+            this.btnOk.Name = "btnOk";
+            this.btnOk.Size = new System.Drawing.Size(184, 66);
+            this.btnOk.TabIndex = 1;
+            this.btnOk.Text = "OK";
+            this.btnOk.Click += new EventHandler(this.btnOk_Click);
+            // 
+            // btnClose
+            // 
+            this.btnClose.BackColor = System.Drawing.Color.PaleGreen;
+            this.btnClose.Font = new System.Drawing.Font("Microsoft Sans Serif", 26F, System.Drawing.FontStyle.Regular);
+            this.btnClose.Location = new System.Drawing.Point(232, 121);
+            this.btnClose.Name = "btnClose";
+            this.btnClose.Size = new System.Drawing.Size(226, 66);
+            this.btnClose.TabIndex = 3;
+            this.btnClose.Text = "CANCEL";
+            this.btnClose.Click += new EventHandler(this.button1_Click);
+            // 
+            // lblItem
+            // 
+            this.lblItem.Font = new System.Drawing.Font("Microsoft Sans Serif", 26F, System.Drawing.FontStyle.Bold);
+            this.lblItem.ForeColor = System.Drawing.Color.Red;
+            this.lblItem.Location = new System.Drawing.Point(53, 47);
+            this.lblItem.Name = "lblItem";
+            this.lblItem.Size = new System.Drawing.Size(374, 46);
+            this.lblItem.Text = "--";
+            this.lblItem.TextAlign = System.Drawing.ContentAlignment.TopCenter;
+            // 
+            // Form_InboundSimpleConfirm
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
+            this.AutoScaleMode = AutoScaleMode.Dpi;
+            this.AutoScroll = true;
+            this.BackColor = System.Drawing.Color.Lavender;
+            this.ClientSize = new System.Drawing.Size(478, 215);
+            this.ControlBox = false;
+            this.Controls.Add(this.lblItem);
+            this.Controls.Add(this.btnClose);
+            this.Controls.Add(this.btnOk);
+            this.Controls.Add(this.lblMessage);
+            this.Location = new System.Drawing.Point(0, 200);
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.Name = "Form_InboundSimpleConfirm";
+            this.TopMost = true;
+            this.ResumeLayout(false);
+        }
+
+        /// <summary>
+        /// selectedIndex must be a valid index into inboundItems; the row's item id is shown.
+        /// </summary>
+        public Form_InboundSimpleConfirm(String message, System.Drawing.Color color, List<SCAN.lib.db.HT_IB> inboundItems, int selectedIndex)
+        {
+            InitializeComponent();
+            lblMessage.ForeColor = color;
+            this.inboundItems = inboundItems;
+            this.currentItem = selectedIndex;
+            lblItem.Text = inboundItems.ElementAt(selectedIndex).__COLUMNS["item_id"];
+        }
+
+        private void btnOk_Click(object sender, EventArgs e)
+        {
+            int ret;
+            int recordConfirm = 0;
+            SCAN.lib.db.HT_IB dbItem = inboundItems.ElementAt(currentItem);
+            // Confirmed into location A1, division 1, as the confirm-all dialog does.
+            dbItem.__COLUMNS["location_id"] = "A1";
+            dbItem.__COLUMNS["location_dvsn_id"] = "1";
+            dbItem.__COLUMNS["status"] = "Confirm";
+            // These keys are removed from the item's own dictionary, so the insert does not
+            // supply them.
+            dbItem.__COLUMNS.Remove("id");
+            dbItem.__COLUMNS.Remove("update_date");
+            dbItem.__COLUMNS.Remove("update_time");
+            dbItem.__COLUMNS.Remove("update_by");
+            ret = dbItem.add(dbItem.__COLUMNS);
+            logger.Log("ret=" + ret);
+            if (ret == 1)
+            {
+                inboundItems[currentItem] = dbItem;
+                recordConfirm++;
+            }
+            // Pass the updated list back through Form_InboundSimple's static field.
+            Form_InboundSimple.inboundItems = inboundItems;
+            Form _Form = new Form_Msg("Confirmed " + recordConfirm.ToString() + " row", System.Drawing.Color.Blue);
+            _Form.ShowDialog();
+            _Form.Dispose();
+            this.Close();
+        }
+
+        private void button1_Click(object sender, EventArgs e)
+        {
+            this.Close();
+        }
+
+    }
+}
