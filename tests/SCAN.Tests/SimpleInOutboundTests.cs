@@ -1,0 +1,176 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using SCAN;
+using SCAN.lib;
+using SCAN.lib.db;
+using Xunit;
+
+namespace SCAN.Tests
+{
+    public class SimpleInOutboundTests
+    {
+        /// <summary>Two customers with one item each: P-100 of C1 (box of 10), P-200 of C2 (box of 5).</summary>
+        static Form_Menu Seed()
+        {
+            Form_Menu menu = Device.LogIn();
+            SqliteDb.execute("INSERT INTO MTR_Customer (id, division, name) VALUES ('C1','1','One'), ('C2','1','Two');"
+                + "INSERT INTO MTR_Item (id, division, name, customer_id, customer_dvsn_id) VALUES ('P-100','1','A','C1','1'), ('P-200','1','B','C2','1');"
+                + "INSERT INTO MTR_Package (item_id, package_id, qty) VALUES ('P-100','box','10'), ('P-200','box','5');");
+            Item.ItemList = null;
+            PackageType.BoxSizeList = null;
+            Customer.CustomerList = null;
+            return menu;
+        }
+
+        static string Rows(string table)
+        {
+            return string.Join(";", new DbTable().executeQuery("SELECT item_id, pkg_qty_act, pc_qty_act, status, location_id FROM " + table + " ORDER BY item_id").Select(r => string.Join(",", r)));
+        }
+
+        /// <summary>
+        /// Runs the body on the screen; each message (Form_Msg) it opens is answered OK and its text
+        /// returned, and each other dialog gets the next step named for its type, in order (any other
+        /// dialog is cancelled, a failing step closes its dialog; both fail the test). Then the
+        /// screen is activated, as the system does when a dialog closes (Xvfb has no window manager
+        /// to do it).
+        /// </summary>
+        static List<string> Drive(Form screen, Action body, params (string form, Action<Form> act)[] steps)
+        {
+            List<string> seen = new List<string>();
+            Queue<(string form, Action<Form> act)> queue = new Queue<(string, Action<Form>)>(steps);
+            HashSet<Form> busy = new HashSet<Form>();
+            Exception failure = null;
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (!f.Modal || !f.Visible || f.DialogResult != DialogResult.None || busy.Contains(f)) continue;
+                    if (f is Form_Msg)
+                    {
+                        seen.Add(Device.Get<Label>(f, "lblMessage").Text);
+                        f.DialogResult = DialogResult.OK;
+                    }
+                    else if (queue.Count > 0 && queue.Peek().form == f.GetType().Name)
+                    {
+                        // Run outside the tick: a step may open a message that a later tick answers.
+                        Action<Form> act = queue.Dequeue().act;
+                        busy.Add(f);
+                        f.BeginInvoke((MethodInvoker)(() =>
+                        {
+                            try { act(f); } catch (Exception e2) { failure = failure ?? e2; f.Close(); }
+                            busy.Remove(f);
+                        }));
+                    }
+                    else f.DialogResult = DialogResult.Cancel;
+                }
+            };
+            timer.Start();
+            try { body(); }
+            finally { timer.Stop(); timer.Dispose(); }
+            Device.Call(screen, "OnActivated", EventArgs.Empty);
+            if (failure != null) throw failure;
+            Assert.Empty(queue);
+            return seen;
+        }
+
+        static void Ok(Form f) { Device.Call(f, "btnOk_Click", null, EventArgs.Empty); }
+
+        static Action Scan(string code) { return () => Bt.ScanLib.Control.Trigger(code); }
+
+        static Action Tap(Form screen, int row)
+        {
+            return () =>
+            {
+                Device.Get<DataGrid>(screen, "dataGrid").CurrentRowIndex = row;
+                Device.Call(screen, "dataGrid_Click", null, EventArgs.Empty);
+            };
+        }
+
+        static Action F4(Form screen) { return () => Device.Call(screen, "OnKeyDown", new KeyEventArgs(Keys.F4)); }
+
+        static string List<T>(List<T> items) where T : DbTable
+        {
+            return string.Join(";", items.Select(i => string.Join(",", new[] { "item_id", "pkg_qty_act", "pc_qty_act", "status" }.Select(c => i.__COLUMNS[c]))));
+        }
+
+        [Fact]
+        public void SimpleInboundScansConfirmsAndEdits()
+        {
+            Device.Run(() =>
+            {
+                Form_Menu menu = Seed();
+                Device.Call(menu, "btnInbound_Click", null, EventArgs.Empty);
+                Form inMenu = Form_InboundMenu._Form_Instance;
+                Device.Call(inMenu, "btnSimInbound_Click", null, EventArgs.Empty);
+                Form_InboundSimple screen = Form_InboundSimple._Form_Instance;
+                Device.Call(screen, "OnActivated", EventArgs.Empty);
+                Assert.Empty(Drive(screen, Scan("P-100")));
+                Assert.Empty(Drive(screen, Scan("P-100")));
+                Assert.Equal("P-100,2,20,", List(Form_InboundSimple.inboundItems));
+                Assert.Equal(new[] { "barcode \"NOPE\" not Owner." }, Drive(screen, Scan("NOPE")));
+
+                Assert.Equal(new[] { "Confirmed 1 row" }, Drive(screen, Tap(screen, 0), ("Form_InboundSimpleConfirm", Ok)));
+                Assert.Equal("P-100,2,20,Confirm,A1", Rows("HT_IB"));
+                Assert.Equal(new[] { "Barcode is status \"Confirm\" at row No.1" }, Drive(screen, Scan("P-100")));
+                Assert.Equal(new[] { "No item, pending confirmation." }, Drive(screen, F4(screen)));
+                Assert.Empty(Drive(screen, Scan("P-200")));
+                Assert.Equal(new[] { "Confrimed 1 row" }, Drive(screen, F4(screen), ("Form_InboundSimpleAllConfirm", Ok)));
+                Assert.Equal("P-100,2,20,Confirm,A1;P-200,1,5,Confirm,A1", Rows("HT_IB"));
+
+                string asked = null;
+                Assert.Equal(new[] { "Please Input Qty" }, Drive(screen, Tap(screen, 0),
+                    ("Form_InboundMsgOKCancel", f => { asked = Device.Get<Label>(f, "lblMessage").Text; Ok(f); }),
+                    ("Form_EditQtyInboundSimple", f => { Device.Get<TextBox>(f, "new_box_qty_inbound").Text = ""; Device.Call(f, "btnOK_Click", null, EventArgs.Empty); }),
+                    ("Form_EditQtyInboundSimple", f => { Device.Get<TextBox>(f, "new_box_qty_inbound").Text = "3"; Device.Call(f, "btnOK_Click", null, EventArgs.Empty); })));
+                Assert.Equal("Want to edit item No.1 ?", asked);
+                Assert.Equal("P-100,3,30,;P-200,1,5,Confirm", List(Form_InboundSimple.inboundItems));
+                Assert.Equal("P-100,3,30,,A1;P-200,1,5,Confirm,A1", Rows("HT_IB"));
+
+                Device.Get<ComboBox>(screen, "list_cust").Text = "C1";
+                Assert.Equal("P-100,3,30,", List(Form_InboundSimple.inboundItems));
+                Assert.Equal(new[] { "Barcode Customer Not Match \"C1\"" }, Drive(screen, Scan("P-200")));
+                Device.Call(screen, "btnMenu_Click", null, EventArgs.Empty);
+                Device.Call(inMenu, "btnBack_Click", null, EventArgs.Empty);
+            });
+        }
+
+        [Fact]
+        public void SimpleOutboundScansConfirmsAndReopens()
+        {
+            Device.Run(() =>
+            {
+                Form_Menu menu = Seed();
+                Device.Call(menu, "btnOutbound_Click", null, EventArgs.Empty);
+                Form outMenu = Form_OutboundMenu._Form_Instance;
+                Device.Call(outMenu, "btnSimOutbound_Click", null, EventArgs.Empty);
+                Form_OutboundSimple screen = Form_OutboundSimple._Form_Instance;
+                Device.Call(screen, "OnActivated", EventArgs.Empty);
+                Assert.Empty(Drive(screen, Scan("P-100")));
+                Assert.Empty(Drive(screen, Scan("P-100")));
+                Assert.Equal("P-100,2,20,", List(Form_OutboundSimple.outboundItems));
+                Assert.Equal(new[] { "barcode \"NOPE\" not found." }, Drive(screen, Scan("NOPE")));
+
+                Assert.Equal(new[] { "Confirmed 1 row" }, Drive(screen, Tap(screen, 0), ("Form_OutboundSimpleConfirm", Ok)));
+                Assert.Equal("P-100,2,20,Confirm,A1", Rows("HT_OB"));
+                Assert.Equal(new[] { "Barcode is status \"Confirm\" at row No.1" }, Drive(screen, Scan("P-100")));
+                Assert.Equal(new[] { "No item, pending confirmation." }, Drive(screen, F4(screen)));
+                Assert.Empty(Drive(screen, Scan("P-200")));
+                Assert.Equal(new[] { "Confirmed 1 row" }, Drive(screen, F4(screen), ("Form_OutboundSimpleAllConfirm", Ok)));
+                Assert.Equal("P-100,2,20,Confirm,A1;P-200,1,5,Confirm,A1", Rows("HT_OB"));
+
+                Assert.Empty(Drive(screen, Tap(screen, 0), ("Form_OutboundMsgOKCancel", Ok)));
+                Assert.Empty(Drive(screen, Scan("P-100")));
+                Assert.Equal("P-200,1,5,Confirm;P-100,3,30,", List(Form_OutboundSimple.outboundItems));
+                Assert.Equal("P-200,1,5,Confirm,A1", Rows("HT_OB"));
+
+                Device.Get<ComboBox>(screen, "list_cust").Text = "C1";
+                Assert.Equal(new[] { "Barcode Customer Not Match \"C1\"" }, Drive(screen, Scan("P-200")));
+                Device.Call(screen, "btnBack_Click", null, EventArgs.Empty);
+                Device.Call(outMenu, "btnBack_Click", null, EventArgs.Empty);
+            });
+        }
+    }
+}
