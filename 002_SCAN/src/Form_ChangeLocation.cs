@@ -274,10 +274,10 @@ namespace SCAN
                     No = (++count).ToString(),
                     Item_id = strItemId,
                     Item_name = __ItemList[strItemId].__COLUMNS["name"],
-                    Location_id = column[2],
-                    Product_date = column[4],
-                    Pkg_qty = String.Format("{0:0.##}", (double.Parse(column[5]) / __PackageTypes[strItemId])),
-                    Qty = column[5]
+                    Location_id = column[4],
+                    Product_date = column[6],
+                    Pkg_qty = String.Format("{0:0.##}", (double.Parse(column[7]) / __PackageTypes[strItemId])),
+                    Qty = column[7]
                 });
             }
             foreach (StockManagementItemDisplay item in items)

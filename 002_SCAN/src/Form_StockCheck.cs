@@ -287,7 +287,7 @@ namespace SCAN
             foreach (string[] dbItem in dbList)
             {
                 logger.Log(dbItem);
-                // Row fields are read by position: 2 is the location, 4 the product date, 5 the
+                // Row fields are read by position: 4 is the location, 6 the product date, 7 the
                 // piece count. Boxes are pieces divided by box size, rounded to at most two
                 // decimals, e.g. 250 / 100 gives "2.5" and 100 / 30 gives "3.33".
                 items.Add(new StockManagementItemDisplay
@@ -295,10 +295,10 @@ namespace SCAN
                     No = (++_No).ToString(),
                     Item_id = _PartNo,
                     Item_name = __ItemList[_PartNo].__COLUMNS["name"],
-                    Location_id = dbItem[2],
-                    Product_date = dbItem[4],
-                    Pkg_qty = string.Format("{0:0.##}", double.Parse(dbItem[5]) / __PackageTypes[_PartNo]),
-                    Qty = dbItem[5]
+                    Location_id = dbItem[4],
+                    Product_date = dbItem[6],
+                    Pkg_qty = string.Format("{0:0.##}", double.Parse(dbItem[7]) / __PackageTypes[_PartNo]),
+                    Qty = dbItem[7]
                 });
             }
 

@@ -303,10 +303,10 @@ namespace SCAN
 				          	No = (++no).ToString(),
 				          	Item_id = barcode,
 				          	Item_name = __ItemList[barcode].__COLUMNS["name"],
-				          	Location_id = record[2],
-				          	Product_date = record[4],
-				          	Pkg_qty = String.Format("{0:0.##}", double.Parse(record[5]) / __PackageTypes[barcode]),
-				          	Qty = record[5]
+				          	Location_id = record[4],
+				          	Product_date = record[6],
+				          	Pkg_qty = String.Format("{0:0.##}", double.Parse(record[7]) / __PackageTypes[barcode]),
+				          	Qty = record[7]
 				          });
 			}
 			
