@@ -449,6 +449,7 @@ namespace SCAN
              Form form_confirm = new Form_InboundSimpleConfirm("", Color.Blue, inboundItems, datagridIndex);
              form_confirm.ShowDialog();
              form_confirm.Dispose();
+             Form_Inbound_Activated(this, EventArgs.Empty);
              return;
           }
           if (inboundItems.ElementAt(datagridIndex).__COLUMNS["status"] == "OK") {
@@ -464,6 +465,7 @@ namespace SCAN
             Form form_edit = new Form_InboundMsgOKCancel("Want to edit item No." + (datagridIndex + 1).ToString() +" ?", Color.Blue, inboundItems, datagridIndex);
             form_edit.ShowDialog();
             form_edit.Dispose();          
+            Form_Inbound_Activated(this, EventArgs.Empty);
           }
             dataGrid.CurrentRowIndex = datagridIndex;
         }
@@ -662,6 +664,7 @@ namespace SCAN
              form_confirm.ShowDialog();
              form_confirm.Dispose();
           }
+          Form_Inbound_Activated(this, EventArgs.Empty);
         }
         catch (ArgumentOutOfRangeException ex)
         {

@@ -490,14 +490,15 @@ namespace SCAN
                     datagridIndex = dataGrid.CurrentRowIndex;
                     if (outboundItems.ElementAt<HT_OB>(datagridIndex).__COLUMNS["status"] == "")
                     {
-                        // The scanner is released while a modal dialog is open; Activated
-                        // reattaches it when this form regains focus.
+                        // The scanner is released while a modal dialog is open; Activated,
+                        // called once the dialog closes, reattaches it.
                         btScanLib.OnScan -= new ScanEventHandler(btScanLib_OnScan);
                         scanHandler = false;
                         btScanLib.Disable();
                         Form _f = new Form_OutboundSimpleConfirm("", Color.Blue, outboundItems, datagridIndex);
                         _f.ShowDialog();
                         _f.Dispose();
+                        Form_OutboundSimple_Activated(this, EventArgs.Empty);
                     }
                     else
                     {
@@ -515,6 +516,7 @@ namespace SCAN
                             Form _f_msg3 = new Form_OutboundMsgOKCancel("Want to edit item No." + (datagridIndex + 1).ToString() + " ?", Color.Blue, outboundItems, datagridIndex);
                             _f_msg3.ShowDialog();
                             _f_msg3.Dispose();
+                            Form_OutboundSimple_Activated(this, EventArgs.Empty);
                         }
                         dataGrid.CurrentRowIndex = datagridIndex;
                     }
@@ -657,6 +659,7 @@ namespace SCAN
                             _f_confirmAll.Dispose();
                         }
                     }
+                    Form_OutboundSimple_Activated(this, EventArgs.Empty);
                 }
             }
             catch (System.ArgumentOutOfRangeException ex)

@@ -12,7 +12,7 @@ namespace SCAN.Tests
     public class Part001Tests
     {
         /// <summary>A fresh PC folder on the cradle (BT_PC_DIR).</summary>
-        static string Pc()
+        internal static string Pc()
         {
             string pc = Path.Combine(Path.GetTempPath(), "scan-pc-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(pc);

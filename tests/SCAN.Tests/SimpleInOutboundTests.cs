@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using SCAN;
@@ -32,9 +33,8 @@ namespace SCAN.Tests
         /// <summary>
         /// Runs the body on the screen; each message (Form_Msg) it opens is answered OK and its text
         /// returned, and each other dialog gets the next step named for its type, in order (any other
-        /// dialog is cancelled, a failing step closes its dialog; both fail the test). Then the
-        /// screen is activated, as the system does when a dialog closes (Xvfb has no window manager
-        /// to do it).
+        /// dialog is cancelled, a failing step closes its dialog; both fail the test). The screen
+        /// gets no Activated event when a dialog closes, as under Mono.
         /// </summary>
         static List<string> Drive(Form screen, Action body, params (string form, Action<Form> act)[] steps)
         {
@@ -70,7 +70,6 @@ namespace SCAN.Tests
             timer.Start();
             try { body(); }
             finally { timer.Stop(); timer.Dispose(); }
-            Device.Call(screen, "OnActivated", EventArgs.Empty);
             if (failure != null) throw failure;
             Assert.Empty(queue);
             return seen;
@@ -127,6 +126,7 @@ namespace SCAN.Tests
                     ("Form_EditQtyInboundSimple", f => { Device.Get<TextBox>(f, "new_box_qty_inbound").Text = "3"; Device.Call(f, "btnOK_Click", null, EventArgs.Empty); })));
                 Assert.Equal("Want to edit item No.1 ?", asked);
                 Assert.Equal("P-100,3,30,;P-200,1,5,Confirm", List(Form_InboundSimple.inboundItems));
+                Assert.Equal("3", Device.Get<DataGrid>(screen, "dataGrid")[0, 3]);
                 Assert.Equal("P-100,3,30,,A1;P-200,1,5,Confirm,A1", Rows("HT_IB"));
 
                 Device.Get<ComboBox>(screen, "list_cust").Text = "C1";
@@ -170,6 +170,32 @@ namespace SCAN.Tests
                 Assert.Equal(new[] { "Barcode Customer Not Match \"C1\"" }, Drive(screen, Scan("P-200")));
                 Device.Call(screen, "btnBack_Click", null, EventArgs.Empty);
                 Device.Call(outMenu, "btnBack_Click", null, EventArgs.Empty);
+            });
+        }
+
+        [Fact]
+        public void ImportedOutboundOrderIsScanned()
+        {
+            Device.Run(() =>
+            {
+                Form_Menu menu = Seed();
+                string today = DateTime.Now.ToString("yyyyMMdd");
+                string inbox = Path.Combine(Part001Tests.Pc(), "to_device", Device.Root.TrimStart('/'), "in");
+                Directory.CreateDirectory(inbox);
+                File.WriteAllText(Path.Combine(inbox, "HT_OB.csv"), "P-100,1,C1,1,19000101," + today + ",2,box,20,A1,1," + today + ",080000,U0001,OB\n");
+                Device.Call(menu, "btnDataSync_Click", null, EventArgs.Empty);
+                Device.Answer(() => Device.Call(Form_DS._Form_Instance, "btnDs1_Click", null, EventArgs.Empty));
+
+                Device.Call(menu, "btnOutbound_Click", null, EventArgs.Empty);
+                Device.Call(Form_OutboundMenu._Form_Instance, "btnSimOutbound_Click", null, EventArgs.Empty);
+                Form_OutboundSimple screen = Form_OutboundSimple._Form_Instance;
+                Device.Call(screen, "OnActivated", EventArgs.Empty);
+                Assert.Equal("P-100,0,0,", List(Form_OutboundSimple.outboundItems));
+                Assert.Empty(Drive(screen, Scan("P-100")));
+                Assert.Empty(Drive(screen, Scan("P-100")));
+                Assert.Equal("P-100,2,20,", List(Form_OutboundSimple.outboundItems));
+                Assert.Equal(new[] { "Confirmed 1 row" }, Drive(screen, F4(screen), ("Form_OutboundSimpleAllConfirm", Ok)));
+                Assert.Contains("P-100,2,20,Confirm,A1", Rows("HT_OB").Split(';'));
             });
         }
     }
