@@ -31,12 +31,12 @@ namespace SCAN.Tests
         }
 
         /// <summary>
-        /// Runs the body on the screen; each message (Form_Msg) it opens is answered OK and its text
+        /// Runs the body; each message (Form_Msg) it opens is answered OK and its text
         /// returned, and each other dialog gets the next step named for its type, in order (any other
         /// dialog is cancelled, a failing step closes its dialog; both fail the test). The screen
         /// gets no Activated event when a dialog closes, as under Mono.
         /// </summary>
-        static List<string> Drive(Form screen, Action body, params (string form, Action<Form> act)[] steps)
+        static List<string> Drive(Action body, params (string form, Action<Form> act)[] steps)
         {
             List<string> seen = new List<string>();
             Queue<(string form, Action<Form> act)> queue = new Queue<(string, Action<Form>)>(steps);
@@ -106,21 +106,21 @@ namespace SCAN.Tests
                 Device.Call(inMenu, "btnSimInbound_Click", null, EventArgs.Empty);
                 Form_InboundSimple screen = Form_InboundSimple._Form_Instance;
                 Device.Call(screen, "OnActivated", EventArgs.Empty);
-                Assert.Empty(Drive(screen, Scan("P-100")));
-                Assert.Empty(Drive(screen, Scan("P-100")));
+                Assert.Empty(Drive(Scan("P-100")));
+                Assert.Empty(Drive(Scan("P-100")));
                 Assert.Equal("P-100,2,20,", List(Form_InboundSimple.inboundItems));
-                Assert.Equal(new[] { "barcode \"NOPE\" not Owner." }, Drive(screen, Scan("NOPE")));
+                Assert.Equal(new[] { "barcode \"NOPE\" not Owner." }, Drive(Scan("NOPE")));
 
-                Assert.Equal(new[] { "Confirmed 1 row" }, Drive(screen, Tap(screen, 0), ("Form_InboundSimpleConfirm", Ok)));
+                Assert.Equal(new[] { "Confirmed 1 row" }, Drive(Tap(screen, 0), ("Form_InboundSimpleConfirm", Ok)));
                 Assert.Equal("P-100,2,20,Confirm,A1", Rows("HT_IB"));
-                Assert.Equal(new[] { "Barcode is status \"Confirm\" at row No.1" }, Drive(screen, Scan("P-100")));
-                Assert.Equal(new[] { "No item, pending confirmation." }, Drive(screen, F4(screen)));
-                Assert.Empty(Drive(screen, Scan("P-200")));
-                Assert.Equal(new[] { "Confrimed 1 row" }, Drive(screen, F4(screen), ("Form_InboundSimpleAllConfirm", Ok)));
+                Assert.Equal(new[] { "Barcode is status \"Confirm\" at row No.1" }, Drive(Scan("P-100")));
+                Assert.Equal(new[] { "No item, pending confirmation." }, Drive(F4(screen)));
+                Assert.Empty(Drive(Scan("P-200")));
+                Assert.Equal(new[] { "Confrimed 1 row" }, Drive(F4(screen), ("Form_InboundSimpleAllConfirm", Ok)));
                 Assert.Equal("P-100,2,20,Confirm,A1;P-200,1,5,Confirm,A1", Rows("HT_IB"));
 
                 string asked = null;
-                Assert.Equal(new[] { "Please Input Qty" }, Drive(screen, Tap(screen, 0),
+                Assert.Equal(new[] { "Please Input Qty" }, Drive(Tap(screen, 0),
                     ("Form_InboundMsgOKCancel", f => { asked = Device.Get<Label>(f, "lblMessage").Text; Ok(f); }),
                     ("Form_EditQtyInboundSimple", f => { Device.Get<TextBox>(f, "new_box_qty_inbound").Text = ""; Device.Call(f, "btnOK_Click", null, EventArgs.Empty); }),
                     ("Form_EditQtyInboundSimple", f => { Device.Get<TextBox>(f, "new_box_qty_inbound").Text = "3"; Device.Call(f, "btnOK_Click", null, EventArgs.Empty); })));
@@ -131,7 +131,7 @@ namespace SCAN.Tests
 
                 Device.Get<ComboBox>(screen, "list_cust").Text = "C1";
                 Assert.Equal("P-100,3,30,", List(Form_InboundSimple.inboundItems));
-                Assert.Equal(new[] { "Barcode Customer Not Match \"C1\"" }, Drive(screen, Scan("P-200")));
+                Assert.Equal(new[] { "Barcode Customer Not Match \"C1\"" }, Drive(Scan("P-200")));
                 Device.Call(screen, "btnMenu_Click", null, EventArgs.Empty);
                 Device.Call(inMenu, "btnBack_Click", null, EventArgs.Empty);
             });
@@ -148,26 +148,26 @@ namespace SCAN.Tests
                 Device.Call(outMenu, "btnSimOutbound_Click", null, EventArgs.Empty);
                 Form_OutboundSimple screen = Form_OutboundSimple._Form_Instance;
                 Device.Call(screen, "OnActivated", EventArgs.Empty);
-                Assert.Empty(Drive(screen, Scan("P-100")));
-                Assert.Empty(Drive(screen, Scan("P-100")));
+                Assert.Empty(Drive(Scan("P-100")));
+                Assert.Empty(Drive(Scan("P-100")));
                 Assert.Equal("P-100,2,20,", List(Form_OutboundSimple.outboundItems));
-                Assert.Equal(new[] { "barcode \"NOPE\" not found." }, Drive(screen, Scan("NOPE")));
+                Assert.Equal(new[] { "barcode \"NOPE\" not found." }, Drive(Scan("NOPE")));
 
-                Assert.Equal(new[] { "Confirmed 1 row" }, Drive(screen, Tap(screen, 0), ("Form_OutboundSimpleConfirm", Ok)));
+                Assert.Equal(new[] { "Confirmed 1 row" }, Drive(Tap(screen, 0), ("Form_OutboundSimpleConfirm", Ok)));
                 Assert.Equal("P-100,2,20,Confirm,A1", Rows("HT_OB"));
-                Assert.Equal(new[] { "Barcode is status \"Confirm\" at row No.1" }, Drive(screen, Scan("P-100")));
-                Assert.Equal(new[] { "No item, pending confirmation." }, Drive(screen, F4(screen)));
-                Assert.Empty(Drive(screen, Scan("P-200")));
-                Assert.Equal(new[] { "Confirmed 1 row" }, Drive(screen, F4(screen), ("Form_OutboundSimpleAllConfirm", Ok)));
+                Assert.Equal(new[] { "Barcode is status \"Confirm\" at row No.1" }, Drive(Scan("P-100")));
+                Assert.Equal(new[] { "No item, pending confirmation." }, Drive(F4(screen)));
+                Assert.Empty(Drive(Scan("P-200")));
+                Assert.Equal(new[] { "Confirmed 1 row" }, Drive(F4(screen), ("Form_OutboundSimpleAllConfirm", Ok)));
                 Assert.Equal("P-100,2,20,Confirm,A1;P-200,1,5,Confirm,A1", Rows("HT_OB"));
 
-                Assert.Empty(Drive(screen, Tap(screen, 0), ("Form_OutboundMsgOKCancel", Ok)));
-                Assert.Empty(Drive(screen, Scan("P-100")));
+                Assert.Empty(Drive(Tap(screen, 0), ("Form_OutboundMsgOKCancel", Ok)));
+                Assert.Empty(Drive(Scan("P-100")));
                 Assert.Equal("P-200,1,5,Confirm;P-100,3,30,", List(Form_OutboundSimple.outboundItems));
                 Assert.Equal("P-200,1,5,Confirm,A1", Rows("HT_OB"));
 
                 Device.Get<ComboBox>(screen, "list_cust").Text = "C1";
-                Assert.Equal(new[] { "Barcode Customer Not Match \"C1\"" }, Drive(screen, Scan("P-200")));
+                Assert.Equal(new[] { "Barcode Customer Not Match \"C1\"" }, Drive(Scan("P-200")));
                 Device.Call(screen, "btnBack_Click", null, EventArgs.Empty);
                 Device.Call(outMenu, "btnBack_Click", null, EventArgs.Empty);
             });
@@ -191,10 +191,10 @@ namespace SCAN.Tests
                 Form_OutboundSimple screen = Form_OutboundSimple._Form_Instance;
                 Device.Call(screen, "OnActivated", EventArgs.Empty);
                 Assert.Equal("P-100,0,0,", List(Form_OutboundSimple.outboundItems));
-                Assert.Empty(Drive(screen, Scan("P-100")));
-                Assert.Empty(Drive(screen, Scan("P-100")));
+                Assert.Empty(Drive(Scan("P-100")));
+                Assert.Empty(Drive(Scan("P-100")));
                 Assert.Equal("P-100,2,20,", List(Form_OutboundSimple.outboundItems));
-                Assert.Equal(new[] { "Confirmed 1 row" }, Drive(screen, F4(screen), ("Form_OutboundSimpleAllConfirm", Ok)));
+                Assert.Equal(new[] { "Confirmed 1 row" }, Drive(F4(screen), ("Form_OutboundSimpleAllConfirm", Ok)));
                 Assert.Contains("P-100,2,20,Confirm,A1", Rows("HT_OB").Split(';'));
             });
         }
