@@ -15,9 +15,9 @@ namespace SCAN
 	{
         /// <summary>
         /// Every schedule workbook CSV in csvs is loaded into the database, each row tagged with the
-        /// logged-in user and the file name without extension as its workbook. When there are no
-        /// files or the database does not open, the method returns early; importCSV2Db empties the
-        /// import folder afterwards either way.
+        /// logged-in user and the file name without extension as its workbook. A file that loaded
+        /// in full is removed; when a file fails or the database does not open, importFailed is set
+        /// and importCSV2Db keeps the failed files in the import folder.
         /// </summary>
         private void importScheduleCSV2Db(List<FileInfo> csvs)
         {
@@ -27,10 +27,11 @@ namespace SCAN
             int flagCount = 0;
 
             int handle = lib.SqliteDb.openDB(Form_Login._Form_LoginInstance.DB_FILE);
-            if (handle <= 0) return;
+            if (handle <= 0) { importFailed = true; return; }
 
             foreach (var csvfile in csvs)
             {
+                bool loaded = true;
                 var reader = new StreamReader(csvfile.FullName);
                 try
                 {
@@ -46,17 +47,28 @@ namespace SCAN
                                         , workbook);
                         StringBuilder sb = schedule.getInsertSql();
                         int iRet = Bt.FileLib.SQLite.btSQLiteExecute(handle, sb);
-                        // The first failed insert stops the rest of this file, but later files are
-                        // still read.
+                        // The first failed insert stops the rest of this file, which then stays in
+                        // the import folder; later files are still read.
                         if (iRet < 0)
+                        {
+                            loaded = false;
                             break;
+                        }
                         flagCount++;
                     }
+                }
+                catch (Exception ex)
+                {
+                    // A line too short for a schedule row stops this file the same way, and the
+                    // database is still closed below.
+                    logger.Log(ex.Message);
+                    loaded = false;
                 }
                 finally
                 {
                     reader.Close();
                 }
+                if (loaded) lib.Utils.removeFile(csvfile.FullName); else importFailed = true;
             }
             logger.Log(string.Format("total import {0} records.", flagCount));
             lib.SqliteDb.closeDB();
@@ -84,6 +96,7 @@ namespace SCAN
 
             foreach (var workbook in workbooks)
             {
+                results = new List<string[]>();
                 // Doubling single quotes keeps a file name that contains one inside the SQL string
                 // literal.
                 string filename = workbook[0].Replace("'", "''");

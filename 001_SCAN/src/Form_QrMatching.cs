@@ -152,9 +152,10 @@ namespace SCAN
                     this.txtQrCode.Text = result.Substring(result.IndexOf("d=")+2);
 
                     Schedules = new List<string[]>();
-                    // Matches every schedule whose url_no ends with "=" followed by the QR value.
-                    SqliteDb.query("select id, serial_no, status from schedule where url_no LIKE \""
-                                    + "%=" + escapeSql(this.txtQrCode.Text) + "\"",
+                    // Matches every schedule whose url_no ends with "=" followed by the QR value,
+                    // compared as it is, letter case included.
+                    SqliteDb.query("select id, serial_no, status from schedule where substr(url_no, -"
+                                    + (this.txtQrCode.Text.Length + 1) + ") = \"=" + escapeSql(this.txtQrCode.Text) + "\"",
                                     ref Schedules);
 
                     if (Schedules.Count > 0)

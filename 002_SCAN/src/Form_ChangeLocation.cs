@@ -282,9 +282,8 @@ namespace SCAN
             }
             foreach (StockManagementItemDisplay item in items)
             {
-                // Totals add up the rounded box strings, so the box total can differ slightly from
-                // the exact sum.
-                total_pack += double.Parse(item.Pkg_qty);
+                // The box total adds the exact box counts, not the rounded box strings.
+                total_pack += double.Parse(item.Qty) / __PackageTypes[strItemId];
                 total_qty += double.Parse(item.Qty);
             }
             // Two blank rows and then a Total row go after the stock rows.
@@ -297,9 +296,10 @@ namespace SCAN
 
         private void Form_ChangeLocation_Activated(object sender, EventArgs e)
         {
-            // Runs on every activation. The handler is removed when leaving through Menu or a row
-            // click.
+            // Runs on every activation, so the handler is removed before it is added and is never
+            // attached twice. It is removed when leaving through Menu or a row click.
             btScanLib = BtScanLib.getInstance();
+            btScanLib.OnScan -= new ScanEventHandler(btScanLib_OnScan);
             btScanLib.OnScan += new ScanEventHandler(btScanLib_OnScan);
             btScanLib.Debug = false;
             btScanLib.Enable();

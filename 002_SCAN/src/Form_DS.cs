@@ -25,6 +25,9 @@ namespace SCAN
 
         private string outputPrefix = "";
 
+        // Set when an import file fails to load; its file then stays in the import directory.
+        private bool importFailed = false;
+
         // Log Writer Object
         readonly SCAN.lib.LogWriter logger = SCAN.lib.LogWriter.getInstance();
 
@@ -241,7 +244,7 @@ namespace SCAN
                         string remote_dir = Form_Login._Form_LoginInstance.CSV_REMOTE_DIR;
                         foreach (FileInfo file in files)
                         {
-                            bool res = BtCommLib.uploadFile(file.FullName, remote_dir + Path.GetFileName(file.FullName), true, true);
+                            bool res = BtCommLib.uploadFile(file.FullName, remote_dir + outputPrefix + Path.GetFileName(file.FullName), true, true);
                             // A file is deleted only after a successful upload; failed files stay
                             // for the next export.
                             if (res) SCAN.lib.Utils.removeFile(file.FullName);
@@ -271,14 +274,17 @@ namespace SCAN
             if (files.Count == 0) return;
 
             Form waitMsg = new Form_Msg("Please wait while import data", Color.Blue);
-            waitMsg.ShowDialog();
+            waitMsg.Show();
+            waitMsg.Refresh();
             Thread.Sleep(200);
+            importFailed = false;
 
             logger.Log(string.Format("Importing CSV {0} files", files.Count));
             List<FileInfo> workbooks = new List<FileInfo>();
             foreach (FileInfo file in files)
             {
                 int count = 0;
+                bool loaded = true;
                 StreamReader sr = new StreamReader(file.FullName);
                 try
                 {
@@ -348,11 +354,12 @@ namespace SCAN
                             // The returned dictionary is reused for the next line, so values bound
                             // for one row stay in place until a later line overwrites them.
                             colDefault = table.bindCsvData(arr, colDefault);
-                            count += table.add(colDefault);
+                            if (table.add(colDefault) == 1) count++; else loaded = false;
                         }
                         catch (Exception ex)
                         {
                             logger.Log("error on binding: " + ex.Message);
+                            loaded = false;
                         }
                     }
 
@@ -360,6 +367,7 @@ namespace SCAN
                 catch (Exception ex)
                 {
                     logger.Log(ex.Message);
+                    loaded = false;
                 }
                 finally
                 {
@@ -367,12 +375,13 @@ namespace SCAN
                 }
                 
                 logger.Log(String.Format("total import {0} records.", count));
+                if (loaded) Utils.removeFile(file.FullName); else importFailed = true;
             }
             importScheduleCSV2Db(workbooks);
 
-            // The import directory is emptied after every file is processed, whether or not each
-            // file loaded.
-            Utils.removeDirectory(buffer_dir, false);
+            // The import directory is emptied only when every file loaded; a file that failed stays
+            // there, with a message, and the files that loaded are already removed.
+            if (!importFailed) Utils.removeDirectory(buffer_dir, false);
 
             // Cached lists are cleared so later screens reload them from the freshly imported
             // tables.
@@ -382,6 +391,7 @@ namespace SCAN
             SCAN.lib.db.Item.ItemList = null;
 
             waitMsg.Close();
+            if (importFailed) MessageBox.Show("Some files could not be imported.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
         }
 
         private void outputCSVFile(string buffer_dir)

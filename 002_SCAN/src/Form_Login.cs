@@ -229,7 +229,7 @@ namespace SCAN
                     txtPassword.Focus();
                 }
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { lblError.Visible = true; }
         }
 
         private void Form_Login_Load(object sender, EventArgs e)
@@ -296,9 +296,10 @@ namespace SCAN
                         _Form_LoginInstance.DevNO = Settings[0][0].Replace("\r", "");
                         IntPtr ptr = System.Runtime.InteropServices.Marshal.AllocCoTaskMem(
                             System.Runtime.InteropServices.Marshal.SizeOf(typeof(char)) * 33);
-                        byte[] tmpByte = System.Text.Encoding.Unicode.GetBytes(Settings[0][0]+ '\0');
+                        byte[] tmpByte = System.Text.Encoding.Unicode.GetBytes(_Form_LoginInstance.DevNO + '\0');
                         System.Runtime.InteropServices.Marshal.Copy(tmpByte, 0, ptr, tmpByte.Length);
                         Bt.SysLib.Terminal.btSetHandyParameter(2, ptr);
+                        System.Runtime.InteropServices.Marshal.FreeCoTaskMem(ptr);
                     }
                     catch (Exception e)
                     {

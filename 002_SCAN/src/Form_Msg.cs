@@ -35,8 +35,8 @@ namespace SCAN
                 resolution.ScreenSize.VGAtoQVGA(this);
             }
 
-            MaximizeBox = !MaximizeBox;      //最大化ボタン無効
-            MinimizeBox = !MinimizeBox;      //最小化ボタン無効
+            MaximizeBox = false;      //最大化ボタン無効
+            MinimizeBox = false;      //最小化ボタン無効
         }
 
         protected override void Dispose(bool disposing)

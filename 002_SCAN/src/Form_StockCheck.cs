@@ -304,9 +304,9 @@ namespace SCAN
 
             foreach (StockManagementItemDisplay item in items)
             {
-                // The box total re-parses the rounded strings, so three rows of 10 pieces with box
-                // size 30 show 0.99 rather than 1.
-                total_pkg += double.Parse(item.Pkg_qty);
+                // The box total adds the exact pieces per box, so three rows of 10 pieces with box
+                // size 30 show 1, though each row shows 0.33.
+                total_pkg += double.Parse(item.Qty) / __PackageTypes[_PartNo];
                 total_qty += double.Parse(item.Qty);
             }
 

@@ -312,9 +312,9 @@ namespace SCAN
 			
 			foreach(StockManagementItemDisplay item in items)
 			{
-				// The box total adds the already-rounded Pkg_qty strings. Three rows of 1/3 box
-				// each show 0.33, so the total is 0.99 and not 1.
-				sumPkgQty += double.Parse(item.Pkg_qty);
+				// The box total adds the exact box counts, not the rounded Pkg_qty strings. Three
+				// rows of 1/3 box each show 0.33, and the total is 1.
+				sumPkgQty += double.Parse(item.Qty) / __PackageTypes[barcode];
 				sumProductQty += double.Parse(item.Qty);
 			}
 			// Two blank rows and then the total row follow the records. None of these three rows

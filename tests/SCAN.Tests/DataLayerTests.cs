@@ -67,6 +67,9 @@ namespace SCAN.Tests
                 stored = new HT_IB(new HT_IB().get(new HT_IB().__COLUMNS, "act_type='IB'")[0]);
                 Assert.Equal("Confirm", stored.__COLUMNS["status"]);
                 Assert.Equal("1200", stored.__COLUMNS["pkg_qty_act"]);
+                row.add(row.__COLUMNS);
+                Assert.Single(new HT_IB().get(new HT_IB().__COLUMNS, "act_type='IB'", "1", "id"));
+                new HT_IB().remove("id<>" + stored.__COLUMNS["id"]);
 
                 Assert.Equal(-1, new HT_IB().remove(null));
                 new HT_IB().remove("id=" + stored.__COLUMNS["id"]);

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Windows.Forms;
 using SCAN;
 using Xunit;
@@ -33,6 +34,16 @@ namespace SCAN.Tests
                 Assert.True(Form_Menu._Form_MenuInstance.Visible);
                 Assert.Equal("U0002", login.userName);
                 Assert.Equal("HT01", login.DevNO);
+
+                // A quoted field keeps its comma.
+                File.AppendAllText(login.USER_INFO_FILE, "\"Lee, K\",U0003,\"9,9\",Warehouse,Staff\n");
+                Users.GetInstance().Clear();
+                users.Items.Clear();
+                login.SetUserInfo();
+                users.SelectedIndex = users.Items.IndexOf("Lee, K");
+                Device.Get<TextBox>(login, "txtPassword").Text = "9,9";
+                Device.Call(login, "btnLogin_Click", null, EventArgs.Empty);
+                Assert.Equal("U0003", login.userName);
             });
         }
     }

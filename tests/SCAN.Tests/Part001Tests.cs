@@ -41,13 +41,18 @@ namespace SCAN.Tests
                 File.WriteAllText(Path.Combine(inbox, "WB1.csv"),
                     "CUST,ABC1234,NSL1,100,VESSEL,http://qr/?d=QR001\nCUST,XYZ9876,NSL2,200,VESSEL,http://qr/?d=QR002\n");
                 File.WriteAllText(Path.Combine(inbox, "customer.csv"), "C1,D1,Customer one\n");
+                // A blank line stops this workbook: it stays in the import folder, the others go.
+                File.WriteAllText(Path.Combine(inbox, "WB2.csv"), "CUST,QQQ0001,NSL3,300,VESSEL,http://qr/?d=QR003\n\nCUST,QQQ0002,NSL4,400,VESSEL,http://qr/?d=QR004\n");
 
                 Menu("btnDataSync_Click");
-                Device.Answer(() => Device.Call(Form_DS._Form_Instance, "btnDs1_Click", null, EventArgs.Empty));
+                List<string> imported = Device.Answer(() => Device.Call(Form_DS._Form_Instance, "btnDs1_Click", null, EventArgs.Empty));
                 string user = Form_Login._Form_LoginInstance.userName;
                 Assert.Equal(new[] { "ABC1234|WB1|" + user, "XYZ9876|WB1|" + user },
-                    new DbTable().executeQuery("SELECT serial_no, filename, create_by FROM Schedule ORDER BY id").Select(r => string.Join("|", r)));
+                    new DbTable().executeQuery("SELECT serial_no, filename, create_by FROM Schedule WHERE filename='WB1' ORDER BY id").Select(r => string.Join("|", r)));
                 Assert.Single(new DbTable().executeQuery("SELECT * FROM MTR_Customer"));
+                Assert.Equal("QQQ0001", new DbTable().executeQuery("SELECT serial_no FROM Schedule WHERE filename='WB2'").Single()[0]);
+                Assert.Equal(new[] { "WB2.csv" }, Directory.GetFiles(Path.Combine(Device.Root, "in")).Select(Path.GetFileName));
+                Assert.Contains("could not be imported", Assert.Single(imported));
 
                 Menu("btnQrMatching_Click");
                 Assert.False(Form_Menu._Form_MenuInstance.Visible);
@@ -80,7 +85,7 @@ namespace SCAN.Tests
                 Device.LogIn();
                 string pc = Pc();
                 string today = DateTime.Now.ToString("yyMMdd");
-                foreach (string row in new[] { "'WB_OK','S1','OK'", "'WB_NG','S2','OK'", "'WB_NG','S3','NG'" })
+                foreach (string row in new[] { "'WB_OK','S1','OK'", "'WB_OK2','S4','OK'", "'WB_NG','S2','OK'", "'WB_NG','S3','NG'" })
                     SqliteDb.execute("INSERT INTO Schedule (filename, serial_no, status, create_date, create_time, create_by) VALUES (" + row + ",'" + today + "','0930','U0001')");
                 SqliteDb.execute("INSERT INTO Undetect_sno (barcodetxt, create_date, create_time, create_by) VALUES ('ZZZ0000','" + today + "','0931','U0001')");
 
@@ -88,13 +93,17 @@ namespace SCAN.Tests
                 Device.Answer(() => Device.Call(Form_DS._Form_Instance, "btnDs2_Click", null, EventArgs.Empty));
                 Device.Call(Form_DS._Form_Instance, "btnDs3_Click", null, EventArgs.Empty);
 
-                Assert.Contains("\"S1\"", File.ReadAllText(Path.Combine(pc, "WB_OK.csv")));
-                Assert.Contains("\"S3\"", File.ReadAllText(Path.Combine(pc, "WB_NG.csv")));
-                string ng = File.ReadAllText(Path.Combine(pc, "WB_NG_NG.csv"));
+                // Each upload carries the terminal's number (Settings.csv), and each workbook's
+                // file only its own rows.
+                Assert.Contains("\"S1\"", File.ReadAllText(Path.Combine(pc, "HT01_WB_OK.csv")));
+                Assert.DoesNotContain("\"S4\"", File.ReadAllText(Path.Combine(pc, "HT01_WB_OK.csv")));
+                Assert.DoesNotContain("\"S1\"", File.ReadAllText(Path.Combine(pc, "HT01_WB_OK2.csv")));
+                Assert.Contains("\"S3\"", File.ReadAllText(Path.Combine(pc, "HT01_WB_NG.csv")));
+                string ng = File.ReadAllText(Path.Combine(pc, "HT01_WB_NG_NG.csv"));
                 Assert.Contains("S3", ng);
                 Assert.DoesNotContain("S2", ng);
-                Assert.Contains("ZZZ0000", File.ReadAllText(Directory.GetFiles(pc, "unidentify_serial_no_*.csv").Single()));
-                Assert.True(File.Exists(Path.Combine(pc, "HT_IB.csv")));
+                Assert.Contains("ZZZ0000", File.ReadAllText(Directory.GetFiles(pc, "HT01_unidentify_serial_no_*.csv").Single()));
+                Assert.True(File.Exists(Path.Combine(pc, "HT01_HT_IB.csv")));
                 Assert.Empty(Directory.GetFiles(Path.Combine(Device.Root, "out")));
                 Assert.Equal("1", new DbTable().executeQuery("SELECT export FROM Undetect_sno")[0][0]);
             });

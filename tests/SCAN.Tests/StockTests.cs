@@ -78,6 +78,8 @@ namespace SCAN.Tests
             Device.Run(() =>
             {
                 Form list = Open<Form_ChangeLocation>("btnChangeLocation_Click");
+                Device.Call(list, "OnActivated", EventArgs.Empty); // the screen gets the focus back
+                Assert.Single(Device.Answer(() => Bt.ScanLib.Control.Trigger("P9")));
                 Form detail = Row<Form_ChangeLocationDetail>(list, 0);
                 Assert.Contains("Input error", string.Join(" ", Device.Answer(() => Bt.ScanLib.Control.Trigger("L9"))));
                 Assert.Contains("Input error", Confirm(detail));

@@ -179,13 +179,15 @@ namespace CsvReadWrite
           if ((line = sr.ReadLine()) != null) {
             List<string> currentData = new List<string>();
 
-            // Splits on every comma, quoted or not, then trims " and ' from both ends of each
-            // piece. Example: a,"b",'c' gives [a, b, c]. An empty line gives one empty field.
-            string[] data = line.Split(",".ToCharArray());
+            // Splits on each comma outside double quotes; a quoted field loses its quotes and its
+            // doubled quotes become one, as WriteRow writes them, and other pieces are trimmed of
+            // " and ' at both ends. Example: a,"b,""c""",'d' gives [a, b,"c", d]. An empty line
+            // gives one empty field.
+            string[] data = System.Text.RegularExpressions.Regex.Split(line, ",(?=(?:[^\"]*\"[^\"]*\")*[^\"]*$)");
             for (int i = 0; i < data.Length; ++i)
             {
                 string d = data[i];
-                string s = d.Trim("\"'".ToCharArray());
+                string s = d.Length > 1 && d.StartsWith("\"") && d.EndsWith("\"") ? d.Substring(1, d.Length - 2).Replace("\"\"", "\"") : d.Trim("\"'".ToCharArray());
 
                 currentData.Add(s);
             }

@@ -69,7 +69,7 @@ namespace SCAN.lib
                 int tmpCounter = 0;
                 foreach (object col in row)
                 {
-                    String strCol = "\"" + col.ToString().Trim() + "\"";
+                    String strCol = "\"" + col.ToString().Trim().Replace("\"", "\"\"") + "\"";
 
                     if (col.GetType().ToString().Equals("System.DateTime")) {
                         strCol = String.Format("\"{0}\"", ((DateTime)col).ToString("yyMMdd HHmmss"));
@@ -159,7 +159,7 @@ namespace SCAN.lib
                 foreach (var col in cols)
                 {
                     // sets delimiter except for the first one
-                    col_values += (tmpCounter++ > 0 ? delimiter : "") + col.Key + "=\"" + col.Value.Trim().Replace("\"", "\"\"") + "\"";
+                    col_values += (tmpCounter++ > 0 ? delimiter : "") + col.Key + "='" + col.Value.Trim().Replace("'", "''") + "'";
                 }
 
                 return col_values;
@@ -205,9 +205,9 @@ namespace SCAN.lib
 
             List<string[]> queryResults= new List<string[]>();
 
-            string _query = "SELECT "+ (limit != null ? " TOP "+ limit +" " : "")
+            string _query = "SELECT "
             + getColumns(column_values) +" FROM "+ __TABLE + (constraint_clause != null ? " WHERE " + constraint_clause : "")
-            + (orderby != null ? " ORDER BY "+ orderby +" "+ ordertype +"" : "");
+            + (orderby != null ? " ORDER BY "+ orderby +" "+ ordertype +"" : "") + (limit != null ? " LIMIT "+ limit : "");
           
             logger.Log("SQL: " + _query);
             SqliteDb.query(_query, ref queryResults);

@@ -109,9 +109,7 @@ namespace SCAN.lib
             if (sqlCmdIdx > 0)
                 Bt.FileLib.SQLite.btSQLiteCmdDelete(sqlCmdIdx);
             Marshal.FreeCoTaskMem(strkey);
-            if (dbIdx > 0)
-                Bt.FileLib.SQLite.btSQLiteClose(dbIdx);
-
+            // closeDB closes the handle once and resets dbIdx.
             closeDB();
         }
     }

@@ -87,10 +87,10 @@ namespace SCAN.lib
             MatchCollection mc =
             Regex.Matches(input, pattern, RegexOptions.IgnoreCase);
             // グループの取得
-            Object[] ar = new Object[1024];
+            Object[] ar = new Object[mc.Count * 2 + 1];
             int i = 0;
             // Stepping by two assumes each match yields exactly group 0 plus one capture group, so
-            // odd slots hold group 1 of each match. The 1024 slots fit at most 512 matches.
+            // odd slots hold group 1 of each match; there are two slots a match and one spare.
             foreach (Match Matched in mc)
             {
                 Matched.Groups.CopyTo(ar, i);

@@ -195,8 +195,8 @@ namespace SCAN.lib
 
                             String result = System.Text.Encoding.ASCII.GetString(cScanString, 0, cScanString.Length);
                             // The event carries the plain scan buffer, not the OCR SourceData that
-                            // was only logged.
-                            scanevent(result);
+                            // was only logged. Nothing is raised while no screen is subscribed.
+                            if (scanevent != null) scanevent(result);
                         }
                         else
                         {
@@ -218,9 +218,8 @@ namespace SCAN.lib
                             if (Debug) logger.Log(msg);
 
                             String result = System.Text.Encoding.ASCII.GetString(cScanString, 0, cScanString.Length);
-                            // Throws NullReferenceException when nothing is subscribed; the catch
-                            // below swallows it and skips re-enabling the scanner.
-                            scanevent(result);
+                            // Nothing is raised while no screen is subscribed.
+                            if (scanevent != null) scanevent(result);
                         }
 
                     }
@@ -245,9 +244,13 @@ namespace SCAN.lib
             {
 
             }
-            catch (Exception)
+            catch (Exception e)
             {
-
+                // A failing subscriber or scan call is logged, and the scanner is cycled as after
+                // a read so that it keeps scanning.
+                logger.Log(e.ToString());
+                Control.btScanDisable();
+                Control.btScanEnable();
             }
         }
         /// <summary>
