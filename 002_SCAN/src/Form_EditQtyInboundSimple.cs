@@ -58,18 +58,20 @@ namespace SCAN
         private void btnOK_Click(object sender, EventArgs e)
         {
             string qty = new_box_qty_inbound.Text;
-            // Only an empty entry or the exact text "0" is rejected.
-            if (qty.Length <= 0 || qty == "0")
+            int boxQty;
+            // An empty entry, the exact text "0" or text that is no whole number is rejected.
+            if (qty.Length <= 0 || qty == "0" || !int.TryParse(qty, out boxQty))
             {
                 Form msg = new Form_Msg("Please Input Qty", Color.Blue);
                 msg.ShowDialog();
+                msg.Dispose();
                 return;
             }
             string itemId = lblItem.Text;
             // The item id must be a key in the box-size list. Pieces are boxes times factor: 3
             // boxes at a factor of 12 give 36.
             int f = __PackageTypes[itemId];
-            int pcQty = int.Parse(qty) * f;
+            int pcQty = boxQty * f;
 
             HT_IB row = inboundItems.ElementAt(currentItem);
             row.__COLUMNS["pkg_qty_act"] = qty;

@@ -206,15 +206,20 @@ namespace SCAN
         private void btScanLib_OnScan(string result)
         {
             var itemId = result;
-            // The scanned text is used directly as the key, so a part number missing from the box
-            // size list throws KeyNotFoundException and the scan adds nothing.
+            // The scanned text is used directly as the key; a part number missing from the box
+            // size list or the item list is reported and the scan adds nothing.
+            if (!__PackageTypes.ContainsKey(itemId) || !__ItemList.ContainsKey(itemId))
+            {
+                Form form = new Form_Msg(String.Format("Item[{0}] not found", itemId), Color.Red);
+                form.ShowDialog();
+                form.Dispose();
+                return;
+            }
             var packing_size = __PackageTypes[itemId];
             logger.Log(string.Format("item_id={0}, packing_size={1}", itemId, packing_size));
             
             var record = new Dictionary<string, string>(new HT_IB().__COLUMNS);
             Item item;
-            // TryGetValue leaves item null when the part is unknown, and the next line then throws
-            // NullReferenceException.
             __ItemList.TryGetValue(itemId, out item);
             logger.Log(item.__COLUMNS.Values.ToArray());
             string itemDivision;

@@ -72,6 +72,14 @@ namespace SCAN
         private void btScanLib_OnScan(string result)
         {
             String packageNo = result;
+            // A code missing from the box size list or the item list is reported and adds nothing.
+            if (!__PackageTypes.ContainsKey(packageNo) || !__ItemList.ContainsKey(packageNo))
+            {
+                Form form = new Form_Msg(String.Format("Item[{0}] not found", packageNo), System.Drawing.Color.Red);
+                form.ShowDialog();
+                form.Dispose();
+                return;
+            }
             // Example: with a box size of 24, pc_qty_act becomes "24" and pkg_qty_act stays "1".
             int boxSize = __PackageTypes[packageNo];
             logger.Log(String.Format("item_id={0}, packing_size={1}", packageNo, boxSize));

@@ -135,14 +135,14 @@ namespace SCAN
             var inboundItem = inboundItems.ElementAt(currentItem);
 
             Item __item;
-            // The item lookup result is not checked. A part number missing from the item list
-            // leaves the item null, and the next reads throw.
+            // A part number missing from the item list leaves the item null, and its fixed and last
+            // locations are shown empty.
             __ItemList.TryGetValue(inboundItem.__COLUMNS["item_id"], out __item);
 
             txtProductDate.Text = inboundItem.__COLUMNS["product_date"];
             txtProductCode.Text = inboundItem.__COLUMNS["item_id"];
-            txtLocationFix.Text = __item.__COLUMNS["location_fix"];
-            txtLocationLast.Text = __item.__COLUMNS["location_last"];
+            txtLocationFix.Text = __item != null ? __item.__COLUMNS["location_fix"] : "";
+            txtLocationLast.Text = __item != null ? __item.__COLUMNS["location_last"] : "";
 
             txtLocation.Text = inboundItem.__COLUMNS["location_id"];
             lblLocationDiv.Text = inboundItem.__COLUMNS["location_dvsn_id"];
@@ -203,7 +203,7 @@ namespace SCAN
             inboundItem.__COLUMNS.Remove("update_by");
 
             // Only a result of exactly 1 counts as saved. Any other result shows the input error
-            // message and leaves the item editable.
+            // message and puts the status back, so the item stays editable.
             int ret = inboundItem.add(inboundItem.__COLUMNS);
             logger.Log("ret=" + ret);
             if (ret == 1)
@@ -235,6 +235,7 @@ namespace SCAN
             }
             else
             {
+                inboundItem.__COLUMNS["status"] = "";
                 Form mf = new Form_Msg("Input error", Color.Red);
                 mf.ShowDialog();
             }
@@ -282,37 +283,40 @@ namespace SCAN
 
         private void txtPsQty_KeyUp(object sender, KeyEventArgs e)
         {
+            isModified = true;
             // Only whole digit strings convert, so an empty box or a partly typed value leaves the
-            // box quantity as it was. The product code has to be a key in the package table, or
-            // the lookup throws.
+            // box quantity as it was, as does a product code that is no key in the package table.
             string input = @"^[\d]+$";
+            int boxSize;
 
             var m1 = Regex.Match(txtPsQty.Text, input, RegexOptions.IgnoreCase);
-            if (m1.Success)
+            if (m1.Success && __PackageTypes.TryGetValue(txtProductCode.Text, out boxSize))
             {
                 // Piece-to-box conversion keeps two decimals: with 12 pieces per box, 30 pieces
                 // shows as 2.50. Converting back with the other handler can then give a different
                 // piece count than was typed, e.g. 25 pieces gives 2.08 boxes, which gives 25
                 // pieces again (24.96 rounded up).
                 txtBoxQty.Text = string.Format("{0:0.00}",
-                    double.Parse(txtPsQty.Text) / __PackageTypes[txtProductCode.Text]);
+                    double.Parse(txtPsQty.Text) / boxSize);
             }
 
         }
 
         private void txtBoxQty_KeyUp(object sender, KeyEventArgs e)
         {
-            // Digits and dots only. A value such as "1..2" still passes this check and then fails
-            // when parsed.
-            string input = @"^[\d\.]+$";
+            isModified = true;
+            // Digits with at most one dot, so a lone dot or a value such as "1..2" converts
+            // nothing; neither does a product code that is no key in the package table.
+            string input = @"^(\d+\.?\d*|\.\d+)$";
+            int boxSize;
 
             var m1 = Regex.Match(txtBoxQty.Text, input, RegexOptions.IgnoreCase);
-            if (m1.Success)
+            if (m1.Success && __PackageTypes.TryGetValue(txtProductCode.Text, out boxSize))
             {
                 // Box-to-piece conversion rounds up, so a partial box still counts as whole
                 // pieces: with 12 pieces per box, 2.5 boxes gives 30 and 2.1 boxes gives 26 (25.2
                 // rounded up).
-                txtPsQty.Text = ((int)Math.Ceiling(double.Parse(txtBoxQty.Text) * __PackageTypes[txtProductCode.Text])).ToString();
+                txtPsQty.Text = ((int)Math.Ceiling(double.Parse(txtBoxQty.Text) * boxSize)).ToString();
             }
         }
 

@@ -254,6 +254,12 @@ namespace SCAN
       // customer_id can only be non-empty when item was found, so item is non-null in this branch.
       if (customer_id != null && customer_id.Length > 0)
       { 
+          if (!__PackageTypes.ContainsKey(barcode)) {
+            Form form_err_notFound = new Form_Msg(String.Format("Item[{0}] not found", barcode), Color.Red);
+            form_err_notFound.ShowDialog();
+            form_err_notFound.Dispose();
+            return;
+          }
       #region ErrorMessage
           float pack_quantity=0;
           int item_qty=0;
@@ -268,8 +274,9 @@ namespace SCAN
               {
                   if (inboundItems.ElementAt(i).__COLUMNS["item_id"] == barcode && inboundItems.ElementAt(i).__COLUMNS["customer_id"] == customer_id && inboundItems.ElementAt(i).__COLUMNS["status"] != "OK")
                   {
-                      // err_msg ends up as the status of the last matching non-OK line; only an
-                      // empty status lets the scan add a box.
+                      // The search stops at the first pending line, so the scan adds a box to it
+                      // whatever other lines follow; without one, err_msg ends up as the status of
+                      // the last matching non-OK line.
                       err_msg = inboundItems.ElementAt(i).__COLUMNS["status"];
                       if (err_msg == "") {
                           index = i;
@@ -282,6 +289,7 @@ namespace SCAN
                           } }
                       // rowNo is 1-based so it matches the "#" column shown to the user.
                       rowNo = i + 1;
+                      if (err_msg == "") break;
                   }
               }
           } 

@@ -144,11 +144,16 @@ namespace SCAN
                     dbItem.__COLUMNS.Remove("update_by");
                     ret = dbItem.add(dbItem.__COLUMNS);
                     logger.Log("ret=" + ret);
-                    // Only a return of 1 counts toward the confirmed total shown to the user.
+                    // Only a return of 1 counts toward the confirmed total shown to the user; a
+                    // failed insert leaves the row pending, so a later run tries it again.
                     if(ret == 1)
                     {
                         inboundItems[i] = dbItem;
                         recordConfirm++;
+                    }
+                    else
+                    {
+                        dbItem.__COLUMNS["status"] = "";
                     }
                 }
             }

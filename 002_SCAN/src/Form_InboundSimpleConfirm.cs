@@ -137,6 +137,11 @@ namespace SCAN
                 inboundItems[currentItem] = dbItem;
                 recordConfirm++;
             }
+            else
+            {
+                // A failed insert leaves the row pending, so it can be confirmed again.
+                dbItem.__COLUMNS["status"] = "";
+            }
             // Pass the updated list back through Form_InboundSimple's static field.
             Form_InboundSimple.inboundItems = inboundItems;
             Form _Form = new Form_Msg("Confirmed " + recordConfirm.ToString() + " row", System.Drawing.Color.Blue);

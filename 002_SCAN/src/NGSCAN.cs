@@ -207,8 +207,17 @@ namespace SCAN
                 //管理者パスワードチェック
                 if (mngPass == textBox1.Text)
                 {
-                    insertRecordKB();
-                    this.Close();
+                    // The screen closes only once the override record is stored.
+                    if (insertRecordKB())
+                    {
+                        this.Close();
+                    }
+                    else
+                    {
+                        Form mf = new Form_Msg("Input error", Color.Red);
+                        mf.ShowDialog();
+                        mf.Dispose();
+                    }
 
                 }
                 else
@@ -265,7 +274,7 @@ namespace SCAN
         }
 
         //OKデータストア
-        void insertRecordKB()
+        bool insertRecordKB()
         {
 
             openDB();
@@ -276,7 +285,7 @@ namespace SCAN
             // still used.
             if (dbIdx <= 0)
             {
-                return;
+                return false;
             }
 
             /* データ保存実処理 */
@@ -296,9 +305,10 @@ namespace SCAN
 
             // The values have no column list, so their order must match the columns of Record_KB,
             // with rSKAN and rSQTY before rCKAN and rCQTY.
-            SQLite.btSQLiteExecute(dbIdx, query);
+            int ret = SQLite.btSQLiteExecute(dbIdx, query);
 
             closeDB();
+            return ret >= 0;
         }
 
         private void ResQTY_ParentChanged(object sender, EventArgs e)

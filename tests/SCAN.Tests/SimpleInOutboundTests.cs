@@ -101,6 +101,8 @@ namespace SCAN.Tests
             Device.Run(() =>
             {
                 Form_Menu menu = Seed();
+                SqliteDb.execute("INSERT INTO MTR_Item (id, division, name, customer_id, customer_dvsn_id) VALUES ('P-300','1','C','C1','1');");
+                Item.ItemList = null;
                 Device.Call(menu, "btnInbound_Click", null, EventArgs.Empty);
                 Form inMenu = Form_InboundMenu._Form_Instance;
                 Device.Call(inMenu, "btnSimInbound_Click", null, EventArgs.Empty);
@@ -110,19 +112,29 @@ namespace SCAN.Tests
                 Assert.Empty(Drive(Scan("P-100")));
                 Assert.Equal("P-100,2,20,", List(Form_InboundSimple.inboundItems));
                 Assert.Equal(new[] { "barcode \"NOPE\" not Owner." }, Drive(Scan("NOPE")));
+                Assert.Equal(new[] { "Item[P-300] not found" }, Drive(Scan("P-300")));
 
+                // A failed insert leaves the row pending, so it can be confirmed again.
+                SqliteDb.execute("CREATE TRIGGER full BEFORE INSERT ON HT_IB BEGIN SELECT RAISE(ABORT, 'full'); END;");
+                Assert.Equal(new[] { "Confirmed 0 row" }, Drive(Tap(screen, 0), ("Form_InboundSimpleConfirm", Ok)));
+                Assert.Equal("P-100,2,20,", List(Form_InboundSimple.inboundItems));
+                SqliteDb.execute("DROP TRIGGER full;");
                 Assert.Equal(new[] { "Confirmed 1 row" }, Drive(Tap(screen, 0), ("Form_InboundSimpleConfirm", Ok)));
                 Assert.Equal("P-100,2,20,Confirm,A1", Rows("HT_IB"));
                 Assert.Equal(new[] { "Barcode is status \"Confirm\" at row No.1" }, Drive(Scan("P-100")));
                 Assert.Equal(new[] { "No item, pending confirmation." }, Drive(F4(screen)));
                 Assert.Empty(Drive(Scan("P-200")));
+                SqliteDb.execute("CREATE TRIGGER full BEFORE INSERT ON HT_IB BEGIN SELECT RAISE(ABORT, 'full'); END;");
+                Assert.Equal(new[] { "Confrimed 0 row" }, Drive(F4(screen), ("Form_InboundSimpleAllConfirm", Ok)));
+                SqliteDb.execute("DROP TRIGGER full;");
                 Assert.Equal(new[] { "Confrimed 1 row" }, Drive(F4(screen), ("Form_InboundSimpleAllConfirm", Ok)));
                 Assert.Equal("P-100,2,20,Confirm,A1;P-200,1,5,Confirm,A1", Rows("HT_IB"));
 
                 string asked = null;
-                Assert.Equal(new[] { "Please Input Qty" }, Drive(Tap(screen, 0),
+                Assert.Equal(new[] { "Please Input Qty", "Please Input Qty" }, Drive(Tap(screen, 0),
                     ("Form_InboundMsgOKCancel", f => { asked = Device.Get<Label>(f, "lblMessage").Text; Ok(f); }),
                     ("Form_EditQtyInboundSimple", f => { Device.Get<TextBox>(f, "new_box_qty_inbound").Text = ""; Device.Call(f, "btnOK_Click", null, EventArgs.Empty); }),
+                    ("Form_EditQtyInboundSimple", f => { Device.Get<TextBox>(f, "new_box_qty_inbound").Text = "1.5"; Device.Call(f, "btnOK_Click", null, EventArgs.Empty); }),
                     ("Form_EditQtyInboundSimple", f => { Device.Get<TextBox>(f, "new_box_qty_inbound").Text = "3"; Device.Call(f, "btnOK_Click", null, EventArgs.Empty); })));
                 Assert.Equal("Want to edit item No.1 ?", asked);
                 Assert.Equal("P-100,3,30,;P-200,1,5,Confirm", List(Form_InboundSimple.inboundItems));
@@ -132,6 +144,13 @@ namespace SCAN.Tests
                 Device.Get<ComboBox>(screen, "list_cust").Text = "C1";
                 Assert.Equal("P-100,3,30,", List(Form_InboundSimple.inboundItems));
                 Assert.Equal(new[] { "Barcode Customer Not Match \"C1\"" }, Drive(Scan("P-200")));
+
+                // A scan adds its box to the pending line even when a confirmed line of the same
+                // item follows it with other rows between.
+                SqliteDb.execute("INSERT INTO HT_IB (item_id, customer_id, pkg_qty_act, pc_qty_act, product_date, status, create_date, act_type) VALUES ('P-100','C1','1','10','19000101','Confirm','" + DateTime.Now.ToString("yyyyMMdd") + "','IB');");
+                Device.Get<ComboBox>(screen, "list_cust").Text = "ALL";
+                Assert.Empty(Drive(Scan("P-100")));
+                Assert.Equal("P-200,1,5,Confirm;P-100,1,10,Confirm;P-100,4,40,", List(Form_InboundSimple.inboundItems));
                 Device.Call(screen, "btnMenu_Click", null, EventArgs.Empty);
                 Device.Call(inMenu, "btnBack_Click", null, EventArgs.Empty);
             });
