@@ -449,8 +449,9 @@ namespace SCAN
             {
                 totalPkg += Double.Parse(ob.__COLUMNS["pkg_qty_plan"]);
                 totalPC += Double.Parse(ob.__COLUMNS["pc_qty_plan"]);
-                totalPkgAct += Double.Parse(ob.__COLUMNS["pkg_qty_act"]);
-                totalPCAct += Double.Parse(ob.__COLUMNS["pc_qty_act"]);
+                // An empty actual quantity (a line not yet picked) counts as 0, as in confirm.
+                totalPkgAct += Double.Parse(ob.__COLUMNS["pkg_qty_act"].Equals(String.Empty) ? "0" : ob.__COLUMNS["pkg_qty_act"]);
+                totalPCAct += Double.Parse(ob.__COLUMNS["pc_qty_act"].Equals(String.Empty) ? "0" : ob.__COLUMNS["pc_qty_act"]);
             }
             // Two blank rows set the Total row apart from the data rows.
             items.Add(new OutboundItemDisplay());

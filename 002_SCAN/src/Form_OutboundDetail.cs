@@ -117,12 +117,12 @@ namespace SCAN
             HT_OB outboundItem = outboundItems.ElementAt(currentItem);
 
             Item item;
-            // The item lookup's result is not checked; the last location is read from it directly.
+            // A line whose item is missing from the item master shows no last location.
             __ItemList.TryGetValue(outboundItem.__COLUMNS["item_id"], out item);
 
             this.txtProductDate.Text = outboundItem.__COLUMNS["product_date"];
             this.txtProductCode.Text = outboundItem.__COLUMNS["item_id"];
-            this.txtLocationLast.Text = item.__COLUMNS["location_last"];
+            this.txtLocationLast.Text = item == null ? "" : item.__COLUMNS["location_last"];
             this.txtLocationPlan.Text = outboundItem.__COLUMNS["location_id"];
             this.lblLocationDiv.Text = outboundItem.__COLUMNS["location_dvsn_id"];
             this.txtBoxQtyPlan.Text = outboundItem.__COLUMNS["pkg_qty_plan"];
@@ -134,10 +134,12 @@ namespace SCAN
 
             btnConfirm.Enabled = false;
             // Finished lines can't be confirmed again; their scanned location is filled from the
-            // plan so the screen shows where they were picked.
+            // plan so the screen shows where they were picked. An open line starts with no scanned
+            // location, so its own location must be scanned.
             if (!outboundItem.__COLUMNS["status"].Equals("Complete"))
             {
                 btnConfirm.Enabled = true;
+                this.txtLocation.Text = "";
             }
             else
             {
@@ -195,7 +197,8 @@ namespace SCAN
 
                 HT_OB item = outboundItems.ElementAt(currentItem);
                 // This copy keeps the row id, because "id" is removed from the live column set
-                // before the update so that it is not written as a SET column.
+                // before the update so that it is not written as a SET column. A failed update
+                // puts it back, so the line stays as it was and can be confirmed again.
                 var originalItem = new Dictionary<string, string>(item.__COLUMNS);
 
                 item.__COLUMNS["pkg_qty_act"] = this.txtBoxQty.Text;
@@ -255,6 +258,7 @@ namespace SCAN
                 }
                 else
                 {
+                    item.__COLUMNS = originalItem;
                     msgForm = new Form_Msg("Result error", Color.Red);
                     msgForm.ShowDialog();
                     return;
@@ -299,13 +303,16 @@ namespace SCAN
 
         private void txtBoxQty_TextChanged(object sender, EventArgs e)
         {
+            isModified = true;
             string pattern = @"^[\d]+$";
             Match m = Regex.Match(this.txtBoxQty.Text, pattern, RegexOptions.IgnoreCase);
-            if (m.Success)
+            int boxQty, boxSize;
+            if (m.Success && int.TryParse(txtBoxQty.Text, out boxQty) && __PackageTypes.TryGetValue(txtProductCode.Text, out boxSize))
             {
                 // Pieces = boxes × the box size for this product code, e.g. 3 boxes × 24 per box
-                // gives "72". Non-digit or empty input leaves the piece count at its last value.
-                txtPsQty.Text = (int.Parse(txtBoxQty.Text) * __PackageTypes[txtProductCode.Text]).ToString();
+                // gives "72". Non-digit, empty or too long input, or a product code without a box
+                // size, leaves the piece count at its last value.
+                txtPsQty.Text = ((long)boxQty * boxSize).ToString();
             }
         }
 

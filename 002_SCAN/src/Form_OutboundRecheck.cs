@@ -232,18 +232,24 @@ namespace SCAN
 
         private void btScanLib_OnScan(string result)
         {
-            // The barcode text is used as the item id. An id missing from the box-size list throws
-            // KeyNotFoundException on the next line.
+            // The barcode text is used as the item id. An id missing from the box-size list or the
+            // item list is refused with a message.
             string item_id = result;
-            int packing_size = __PackageTypes[item_id];
+            int packing_size;
+            lib.db.Item item;
+            if (!__PackageTypes.TryGetValue(item_id, out packing_size) || !__ItemList.TryGetValue(item_id, out item))
+            {
+                Form form = new Form_Msg(String.Format("Item[{0}] not found", item_id), Color.Red);
+                form.ShowDialog();
+                form.Dispose();
+                return;
+            }
             logger.Log(string.Format("item_id={0}, packing_size={1}", item_id, packing_size));
 
             // Copies the column template so that scanData.Values comes out in the template's key
             // order. Overwriting a key keeps its place, but a new key would be appended at the
             // end.
             Dictionary<string, string> scanData = new Dictionary<string, string>(new lib.db.HT_OB_RC().__COLUMNS);
-            lib.db.Item item;
-            __ItemList.TryGetValue(item_id, out item);
             logger.Log(item.__COLUMNS.Values.ToArray());
             string item_div;
             item.__COLUMNS.TryGetValue("division", out item_div);

@@ -92,9 +92,8 @@ namespace SCAN
 
             txtProductDate.Text = item.__COLUMNS["product_date"];
             txtProductCode.Text = item.__COLUMNS["item_id"];
-            // Assumes every item id on the list exists in the item master; if the lookup fails
-            // item2 stays null and this line throws.
-            txtLocationLast.Text = item2.__COLUMNS["location_last"];
+            // An item missing from the item master shows no last location.
+            txtLocationLast.Text = item2 == null ? "" : item2.__COLUMNS["location_last"];
             txtLocation.Text = item.__COLUMNS["location_id"];
             lblLocationDiv.Text = item.__COLUMNS["location_dvsn_id"];
             txtBoxQty.Text = item.__COLUMNS["pkg_qty_act"];
@@ -139,6 +138,8 @@ namespace SCAN
             }
 
             var outboundItem = outboundItems.ElementAt(currentItem);
+            // Snapshot of the row, put back if the insert fails so the item can be confirmed again.
+            Dictionary<string, string> columnsOld = new Dictionary<string, string>(outboundItem.__COLUMNS);
 
             outboundItem.__COLUMNS["pkg_qty_act"] = txtBoxQty.Text;
             outboundItem.__COLUMNS["pc_qty_act"] = txtPsQty.Text;
@@ -150,14 +151,14 @@ namespace SCAN
 
             // These keys are dropped before add() so the insert carries only the recheck values,
             // not the row's own identity and audit fields. They stay removed from the shared item
-            // afterwards.
+            // once it is saved.
             outboundItem.__COLUMNS.Remove("id");
             outboundItem.__COLUMNS.Remove("update_date");
             outboundItem.__COLUMNS.Remove("update_time");
             outboundItem.__COLUMNS.Remove("update_by");
 
-            // Any return other than 1 is treated as a failed save; the item's dictionary has
-            // already been changed in memory by then.
+            // Any return other than 1 is treated as a failed save, and the item's dictionary gets
+            // its old values back.
             int ret = outboundItem.add(outboundItem.__COLUMNS);
             logger.Log("ret=" + ret);
             Form msg;
@@ -187,6 +188,7 @@ namespace SCAN
             }
             else
             {
+                outboundItem.__COLUMNS = columnsOld;
                 msg = new Form_Msg("Input error", Color.Red);
                 msg.ShowDialog();
                 return;
@@ -219,16 +221,18 @@ namespace SCAN
         }
         private void txtBoxQty_TextChanged(object sender, EventArgs e)
         {
+            isModified = true;
             string matchPattern = @"^[\d]+$";
             var match = Regex.Match(txtBoxQty.Text, matchPattern, RegexOptions.IgnoreCase);
-            if (match.Success)
+            int boxQty, boxSize;
+            if (match.Success && int.TryParse(txtBoxQty.Text, out boxQty) && __PackageTypes.TryGetValue(txtProductCode.Text, out boxSize))
             {
 
                 // Piece count = boxes × box size keyed by product code, e.g. 3 boxes of size 20
-                // gives 60. Only whole digit strings are used, so clearing the box field or typing
-                // a sign leaves the piece count at its last value. The indexer throws if the
-                // product code has no entry in the box size list.
-                txtPsQty.Text = (int.Parse(txtBoxQty.Text) * __PackageTypes[txtProductCode.Text]).ToString();
+                // gives 60. Only whole digit strings are used, so clearing the box field, typing
+                // a sign or too many digits, or a product code with no entry in the box size list
+                // leaves the piece count at its last value.
+                txtPsQty.Text = ((long)boxQty * boxSize).ToString();
             }
         }
     }

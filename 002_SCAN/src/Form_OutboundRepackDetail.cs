@@ -131,8 +131,8 @@ namespace SCAN
             
             txtProductDate.Text = outboundItem.__COLUMNS["product_date"];
             txtProductCode.Text = outboundItem.__COLUMNS["item_id"];
-            // Assumes the product code is in the item list; if it is not, item stays null here.
-            txtLocationLast.Text = item.__COLUMNS["location_last"];
+            // A product code missing from the item list shows no last location.
+            txtLocationLast.Text = item == null ? "" : item.__COLUMNS["location_last"];
             txtLocation.Text = outboundItem.__COLUMNS["location_id"];
             lblLocationDiv.Text = outboundItem.__COLUMNS["location_dvsn_id"];
             txtBoxQty.Text = outboundItem.__COLUMNS["pkg_qty_act"];
@@ -174,7 +174,8 @@ namespace SCAN
                 return;
             }
             db.HT_OB_RP outboundItem = outboundItems.ElementAt(currentItem);
-            // Snapshot of the row before it is overwritten.
+            // Snapshot of the row before it is overwritten, put back if the insert fails so the
+            // row can be confirmed again.
             Dictionary<string, string> columnsOld = new Dictionary<string, string>(outboundItem.__COLUMNS);
 
             outboundItem.__COLUMNS["pkg_qty_act"] = txtBoxQty.Text;
@@ -190,8 +191,8 @@ namespace SCAN
             outboundItem.__COLUMNS.Remove("update_time");
             outboundItem.__COLUMNS.Remove("update_by");
 
-            // A return of 1 is treated as success; any other value shows an error and leaves the
-            // in-memory row already changed.
+            // A return of 1 is treated as success; any other value shows an error and restores the
+            // in-memory row.
             int ret = outboundItem.add(outboundItem.__COLUMNS);
             logger.Log("ret=" + ret);
             if (ret == 1)
@@ -226,6 +227,7 @@ namespace SCAN
             }
             else
             {
+                outboundItem.__COLUMNS = columnsOld;
                 Form form = new Form_Msg("Input error", Color.Red);
                 form.ShowDialog();
             }
@@ -259,28 +261,34 @@ namespace SCAN
 
         private void txtPsQty_KeyUp(object sender, KeyEventArgs e)
         {
+            isModified = true;
             string rg = @"^[\d]+$";
             Match m = Regex.Match(txtPsQty.Text, rg, RegexOptions.IgnoreCase);
-            if (m.Success)
+            int boxSize;
+            if (m.Success && __PackageTypes.TryGetValue(txtProductCode.Text, out boxSize))
             {
                 // Converts pieces to boxes using the pieces-per-box size for this product code.
                 // Example: 25 pieces at a size of 12 shows "2.08". Only runs when the text is
-                // digits only, so a partial or empty entry leaves the box count unchanged.
-                txtBoxQty.Text = string.Format("{0:0.00}", double.Parse(txtPsQty.Text) / __PackageTypes[txtProductCode.Text]);
+                // digits only and the product code has a box size, so a partial or empty entry
+                // leaves the box count unchanged.
+                txtBoxQty.Text = string.Format("{0:0.00}", double.Parse(txtPsQty.Text) / boxSize);
             }
         }
 
         private void txtBoxQty_KeyUp(object sender, KeyEventArgs e)
         {
+            isModified = true;
             // Accepts "3", "3." and ".5"; anything else (empty, negative, letters) skips the
             // conversion.
             string rg = @"^(\d+(\.\d*)?|\.\d+)$";
             Match m = Regex.Match(txtBoxQty.Text, rg, RegexOptions.IgnoreCase);
-            if (m.Success)
+            int boxSize;
+            if (m.Success && __PackageTypes.TryGetValue(txtProductCode.Text, out boxSize))
             {
                 // Converts boxes to pieces, rounding up so a partial box still counts as a whole
-                // piece. Example: 2.5 boxes at a size of 12 gives 30; 2.01 boxes gives 25.
-                txtPsQty.Text = ((int) Math.Ceiling(double.Parse(txtBoxQty.Text) * __PackageTypes[txtProductCode.Text])).ToString();
+                // piece. Example: 2.5 boxes at a size of 12 gives 30; 2.01 boxes gives 25. A
+                // product code without a box size skips the conversion.
+                txtPsQty.Text = ((int) Math.Ceiling(double.Parse(txtBoxQty.Text) * boxSize)).ToString();
             }
 
         }

@@ -269,7 +269,8 @@ namespace SCAN
             {
                 Item item;
                 __ItemList.TryGetValue(barcode, out item);
-                if (item == null)
+                // An item without a box size is refused as well, before any pending row is taken.
+                if (item == null || !__PackageTypes.ContainsKey(barcode))
                 {
                     Form _f_notFound = new Form_Msg("barcode \"" + barcode + "\" not found.", Color.Red);
                     _f_notFound.ShowDialog();
@@ -304,8 +305,8 @@ namespace SCAN
                         for (int i = 0; i < outboundItems.Count; i++)
                         {
                             // Only rows not yet sent ("OK") are considered; a pending row (empty
-                            // status) is absorbed into the new row, a "Confirm" row blocks the
-                            // scan.
+                            // status) is absorbed into the new row and ends the search, a
+                            // "Confirm" row blocks the scan.
                             if (outboundItems.ElementAt<HT_OB>(i).__COLUMNS["item_id"] == barcode &&
                                 outboundItems.ElementAt<HT_OB>(i).__COLUMNS["customer_id"] == customer_id &&
                                 outboundItems.ElementAt<HT_OB>(i).__COLUMNS["status"] != "OK")
@@ -322,15 +323,15 @@ namespace SCAN
                                     logger.Log(string.Format("index_key : {0} , pack_qty_act_before : {1}", index_key.ToString(), pkg_last.ToString(), outboundItems.ElementAt<HT_OB>(i).__COLUMNS["act_type"].ToString()));
                                     if (index_key >= 0)
                                     {
-                                        // Removing inside the forward loop shifts later rows down
-                                        // by one and the next element is skipped; the loop relies
-                                        // on at most one pending row per item and customer.
+                                        // The loop stops below once this row is taken, so the
+                                        // rows shifted down by the removal are not looked at.
                                         outboundItems.RemoveAt(index_key);
                                     }
                                 }
                                 // Reported as "row No." when the match is a confirmed row; it is
                                 // 1-based, so list index 2 shows as row 3.
                                 rowNo = (i + 1);
+                                if (stat == "") break;
                             }
                         }
                     }
@@ -345,8 +346,7 @@ namespace SCAN
                         item.__COLUMNS.TryGetValue("customer_dvsn_id", out cus_div);
                         logger.Log("customer_dvsn_id=" + cus_div);
 
-                        // Throws KeyNotFoundException if the item has no package type entry, since
-                        // the indexer is used instead of TryGetValue.
+                        // The item is known to have a package type entry, checked on entry above.
                         int boxSize = __PackageTypes[barcode];
                         // Each scan adds one box and one box's worth of pieces, e.g. 2 boxes and
                         // 24 pcs with boxSize 12 become 3 boxes and 36 pcs.

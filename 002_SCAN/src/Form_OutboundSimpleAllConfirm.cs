@@ -126,11 +126,13 @@ namespace SCAN
                 // already confirmed are skipped on a second run.
                 if(dbItem.__COLUMNS["status"]== "")
                 {
+                    // Put back when the insert fails, so the row stays pending for the next run.
+                    Dictionary<string, string> columnsOld = new Dictionary<string, string>(dbItem.__COLUMNS);
                     dbItem.__COLUMNS["location_id"] =  "A1" ;
                     dbItem.__COLUMNS["location_dvsn_id"] =  "1" ;
                     dbItem.__COLUMNS["status"] = "Confirm" ;
                     // These keys are removed from the item's own dictionary, so the insert does
-                    // not supply them and the item keeps that shape whatever add returns.
+                    // not supply them and a saved item keeps that shape.
                     dbItem.__COLUMNS.Remove("id");
                     dbItem.__COLUMNS.Remove("update_date");
                     dbItem.__COLUMNS.Remove("update_time");
@@ -142,6 +144,10 @@ namespace SCAN
                     {
                         outboundItems[i] = dbItem;
                         recordConfirm++;
+                    }
+                    else
+                    {
+                        dbItem.__COLUMNS = columnsOld;
                     }
                 }
             }

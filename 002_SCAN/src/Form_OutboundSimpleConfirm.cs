@@ -120,6 +120,8 @@ namespace SCAN
             int ret;
             int recordConfirm = 0;
             SCAN.lib.db.HT_OB dbItem = outboundItems.ElementAt(currentItem);
+            // Put back when the insert fails, so the row stays pending and can be confirmed again.
+            Dictionary<string, string> columnsOld = new Dictionary<string, string>(dbItem.__COLUMNS);
             // Confirmed into location A1, division 1, as the confirm-all dialog does.
             dbItem.__COLUMNS["location_id"] = "A1";
             dbItem.__COLUMNS["location_dvsn_id"] = "1";
@@ -136,6 +138,10 @@ namespace SCAN
             {
                 outboundItems[currentItem] = dbItem;
                 recordConfirm++;
+            }
+            else
+            {
+                dbItem.__COLUMNS = columnsOld;
             }
             // Pass the updated list back through Form_OutboundSimple's static field.
             Form_OutboundSimple.outboundItems = outboundItems;

@@ -143,6 +143,8 @@ namespace SCAN.Tests
             Device.Run(() =>
             {
                 Form_Menu menu = Seed();
+                SqliteDb.execute("INSERT INTO MTR_Item (id, division, name, customer_id, customer_dvsn_id) VALUES ('P-300','1','C','C1','1');");
+                Item.ItemList = null;
                 Device.Call(menu, "btnOutbound_Click", null, EventArgs.Empty);
                 Form outMenu = Form_OutboundMenu._Form_Instance;
                 Device.Call(outMenu, "btnSimOutbound_Click", null, EventArgs.Empty);
@@ -152,7 +154,14 @@ namespace SCAN.Tests
                 Assert.Empty(Drive(Scan("P-100")));
                 Assert.Equal("P-100,2,20,", List(Form_OutboundSimple.outboundItems));
                 Assert.Equal(new[] { "barcode \"NOPE\" not found." }, Drive(Scan("NOPE")));
+                Assert.Equal(new[] { "barcode \"P-300\" not found." }, Drive(Scan("P-300")));
 
+                // A failed insert leaves the row pending, so it can be confirmed again.
+                SqliteDb.execute("CREATE TRIGGER down BEFORE INSERT ON HT_OB BEGIN SELECT RAISE(ABORT, 'down'); END;");
+                Assert.Equal(new[] { "Confirmed 0 row" }, Drive(Tap(screen, 0), ("Form_OutboundSimpleConfirm", Ok)));
+                Assert.Equal(new[] { "Confirmed 0 row" }, Drive(F4(screen), ("Form_OutboundSimpleAllConfirm", Ok)));
+                Assert.Equal("P-100,2,20,", List(Form_OutboundSimple.outboundItems));
+                SqliteDb.execute("DROP TRIGGER down;");
                 Assert.Equal(new[] { "Confirmed 1 row" }, Drive(Tap(screen, 0), ("Form_OutboundSimpleConfirm", Ok)));
                 Assert.Equal("P-100,2,20,Confirm,A1", Rows("HT_OB"));
                 Assert.Equal(new[] { "Barcode is status \"Confirm\" at row No.1" }, Drive(Scan("P-100")));
@@ -182,7 +191,8 @@ namespace SCAN.Tests
                 string today = DateTime.Now.ToString("yyyyMMdd");
                 string inbox = Path.Combine(Part001Tests.Pc(), "to_device", Device.Root.TrimStart('/'), "in");
                 Directory.CreateDirectory(inbox);
-                File.WriteAllText(Path.Combine(inbox, "HT_OB.csv"), "P-100,1,C1,1,19000101," + today + ",2,box,20,A1,1," + today + ",080000,U0001,OB\n");
+                File.WriteAllText(Path.Combine(inbox, "HT_OB.csv"), "P-100,1,C1,1,19000101," + today + ",2,box,20,A1,1," + today + ",080000,U0001,OB\n"
+                    + "P-200,1,C2,1,19000101," + today + ",1,box,5,A1,1," + today + ",080000,U0001,OB\n");
                 Device.Call(menu, "btnDataSync_Click", null, EventArgs.Empty);
                 Device.Answer(() => Device.Call(Form_DS._Form_Instance, "btnDs1_Click", null, EventArgs.Empty));
 
@@ -190,12 +200,20 @@ namespace SCAN.Tests
                 Device.Call(Form_OutboundMenu._Form_Instance, "btnSimOutbound_Click", null, EventArgs.Empty);
                 Form_OutboundSimple screen = Form_OutboundSimple._Form_Instance;
                 Device.Call(screen, "OnActivated", EventArgs.Empty);
-                Assert.Equal("P-100,0,0,", List(Form_OutboundSimple.outboundItems));
+                Assert.Equal("P-100,0,0,;P-200,0,0,", List(Form_OutboundSimple.outboundItems));
                 Assert.Empty(Drive(Scan("P-100")));
                 Assert.Empty(Drive(Scan("P-100")));
-                Assert.Equal("P-100,2,20,", List(Form_OutboundSimple.outboundItems));
-                Assert.Equal(new[] { "Confirmed 1 row" }, Drive(F4(screen), ("Form_OutboundSimpleAllConfirm", Ok)));
+                Assert.Equal("P-200,0,0,;P-100,2,20,", List(Form_OutboundSimple.outboundItems));
+                Assert.Equal(new[] { "Confirmed 2 row" }, Drive(F4(screen), ("Form_OutboundSimpleAllConfirm", Ok)));
                 Assert.Contains("P-100,2,20,Confirm,A1", Rows("HT_OB").Split(';'));
+
+                // Reloaded, the imported P-100 line comes before the confirmed one, with P-200 rows
+                // between: a scan takes the imported line.
+                Device.Get<ComboBox>(screen, "list_cust").Text = "C1";
+                Device.Get<ComboBox>(screen, "list_cust").Text = "ALL";
+                Assert.Equal("P-100,0,0,;P-200,0,0,;P-200,0,0,Confirm;P-100,2,20,Confirm", List(Form_OutboundSimple.outboundItems));
+                Assert.Empty(Drive(Scan("P-100")));
+                Assert.Equal("P-200,0,0,;P-200,0,0,Confirm;P-100,2,20,Confirm;P-100,1,10,", List(Form_OutboundSimple.outboundItems));
             });
         }
     }
