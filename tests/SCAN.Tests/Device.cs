@@ -97,6 +97,14 @@ namespace SCAN.Tests
             return Form_Menu._Form_MenuInstance;
         }
 
+        /// <summary>While fail is set, the table refuses inserts and updates, as a failed save on the device.</summary>
+        public static void FailWrites(string table, bool fail)
+        {
+            SqliteDb.execute(fail ? "CREATE TRIGGER down BEFORE INSERT ON " + table + " BEGIN SELECT RAISE(ABORT, 'down'); END;"
+                + "CREATE TRIGGER down2 BEFORE UPDATE ON " + table + " BEGIN SELECT RAISE(ABORT, 'down'); END;"
+                : "DROP TRIGGER down; DROP TRIGGER down2;");
+        }
+
         public static T Get<T>(object target, string field)
         {
             return (T)target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);

@@ -55,9 +55,9 @@ namespace SCAN.Tests
                     Device.Call(detail, "txtBoxQty_KeyUp", boxQty, new KeyEventArgs(Keys.D1));
                 }
                 Bt.ScanLib.Control.Trigger("L1");
-                SqliteDb.execute("CREATE TRIGGER full BEFORE INSERT ON " + row().__TABLE + " BEGIN SELECT RAISE(ABORT, 'full'); END;");
+                Device.FailWrites(row().__TABLE, true);
                 Assert.Contains("Input error", Device.Answer(() => Device.Call(detail, "btnConfirm_Click", null, EventArgs.Empty)).Single());
-                SqliteDb.execute("DROP TRIGGER full;");
+                Device.FailWrites(row().__TABLE, false);
                 Device.Answer(() => Device.Call(detail, "btnPrev_Click", null, EventArgs.Empty));
                 Assert.Equal("P9", Device.Get<TextBox>(detail, "txtProductCode").Text);
                 Device.Call(detail, "txtBoxQty_KeyUp", boxQty, new KeyEventArgs(Keys.D1));

@@ -43,13 +43,6 @@ namespace SCAN.Tests
             return Device.Answer(() => Device.Call(screen, button, null, EventArgs.Empty), answer);
         }
 
-        static void FailWrites(string table, bool fail)
-        {
-            SqliteDb.execute(fail ? "CREATE TRIGGER down BEFORE INSERT ON " + table + " BEGIN SELECT RAISE(ABORT, 'down'); END;"
-                + "CREATE TRIGGER down2 BEFORE UPDATE ON " + table + " BEGIN SELECT RAISE(ABORT, 'down'); END;"
-                : "DROP TRIGGER down; DROP TRIGGER down2;");
-        }
-
         /// <summary>
         /// Scans L1 and confirms the detail screen's row while its table refuses writes, then pages
         /// to the row before (a part in neither the item master nor the box size list), edits its
@@ -58,9 +51,9 @@ namespace SCAN.Tests
         static void ConfirmAfterFailedSave(Form detail, string table, Action editBoxQty)
         {
             Bt.ScanLib.Control.Trigger("L1");
-            FailWrites(table, true);
+            Device.FailWrites(table, true);
             Assert.Contains("Input error", Press(detail, "btnConfirm_Click").Single());
-            FailWrites(table, false);
+            Device.FailWrites(table, false);
             Press(detail, "btnPrev_Click", DialogResult.Yes);
             Assert.Equal("", Device.Get<TextBox>(detail, "txtLocationLast").Text);
             editBoxQty();
@@ -95,10 +88,10 @@ namespace SCAN.Tests
                 Assert.Equal("1/2", Device.Get<Label>(detail, "lblPage").Text);
 
                 Bt.ScanLib.Control.Trigger("L1");
-                FailWrites("HT_OB", true);
+                Device.FailWrites("HT_OB", true);
                 Assert.Contains("Result error", Press(detail, "btnConfirm_Click").Single());
                 Assert.Equal("", Form_Outbound.outboundItems[0].__COLUMNS["status"]);
-                FailWrites("HT_OB", false);
+                Device.FailWrites("HT_OB", false);
                 Assert.Contains("Confirmed", Press(detail, "btnConfirm_Click").Single());
                 Assert.Equal("P1,2,24,L1,Complete", Rows("HT_OB").Split(';')[0]);
 

@@ -115,18 +115,18 @@ namespace SCAN.Tests
                 Assert.Equal(new[] { "Item[P-300] not found" }, Drive(Scan("P-300")));
 
                 // A failed insert leaves the row pending, so it can be confirmed again.
-                SqliteDb.execute("CREATE TRIGGER full BEFORE INSERT ON HT_IB BEGIN SELECT RAISE(ABORT, 'full'); END;");
+                Device.FailWrites("HT_IB", true);
                 Assert.Equal(new[] { "Confirmed 0 row" }, Drive(Tap(screen, 0), ("Form_InboundSimpleConfirm", Ok)));
                 Assert.Equal("P-100,2,20,", List(Form_InboundSimple.inboundItems));
-                SqliteDb.execute("DROP TRIGGER full;");
+                Device.FailWrites("HT_IB", false);
                 Assert.Equal(new[] { "Confirmed 1 row" }, Drive(Tap(screen, 0), ("Form_InboundSimpleConfirm", Ok)));
                 Assert.Equal("P-100,2,20,Confirm,A1", Rows("HT_IB"));
                 Assert.Equal(new[] { "Barcode is status \"Confirm\" at row No.1" }, Drive(Scan("P-100")));
                 Assert.Equal(new[] { "No item, pending confirmation." }, Drive(F4(screen)));
                 Assert.Empty(Drive(Scan("P-200")));
-                SqliteDb.execute("CREATE TRIGGER full BEFORE INSERT ON HT_IB BEGIN SELECT RAISE(ABORT, 'full'); END;");
+                Device.FailWrites("HT_IB", true);
                 Assert.Equal(new[] { "Confrimed 0 row" }, Drive(F4(screen), ("Form_InboundSimpleAllConfirm", Ok)));
-                SqliteDb.execute("DROP TRIGGER full;");
+                Device.FailWrites("HT_IB", false);
                 Assert.Equal(new[] { "Confrimed 1 row" }, Drive(F4(screen), ("Form_InboundSimpleAllConfirm", Ok)));
                 Assert.Equal("P-100,2,20,Confirm,A1;P-200,1,5,Confirm,A1", Rows("HT_IB"));
 
@@ -176,11 +176,11 @@ namespace SCAN.Tests
                 Assert.Equal(new[] { "barcode \"P-300\" not found." }, Drive(Scan("P-300")));
 
                 // A failed insert leaves the row pending, so it can be confirmed again.
-                SqliteDb.execute("CREATE TRIGGER down BEFORE INSERT ON HT_OB BEGIN SELECT RAISE(ABORT, 'down'); END;");
+                Device.FailWrites("HT_OB", true);
                 Assert.Equal(new[] { "Confirmed 0 row" }, Drive(Tap(screen, 0), ("Form_OutboundSimpleConfirm", Ok)));
                 Assert.Equal(new[] { "Confirmed 0 row" }, Drive(F4(screen), ("Form_OutboundSimpleAllConfirm", Ok)));
                 Assert.Equal("P-100,2,20,", List(Form_OutboundSimple.outboundItems));
-                SqliteDb.execute("DROP TRIGGER down;");
+                Device.FailWrites("HT_OB", false);
                 Assert.Equal(new[] { "Confirmed 1 row" }, Drive(Tap(screen, 0), ("Form_OutboundSimpleConfirm", Ok)));
                 Assert.Equal("P-100,2,20,Confirm,A1", Rows("HT_OB"));
                 Assert.Equal(new[] { "Barcode is status \"Confirm\" at row No.1" }, Drive(Scan("P-100")));
