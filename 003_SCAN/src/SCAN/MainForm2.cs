@@ -55,11 +55,11 @@ namespace SCAN
             // has loaded.
             _MainForm2Instance = this;
             //基底モジュールのフルパス取得
-            String tmp = this.GetType().Assembly.GetModules()[0].FullyQualifiedName;
+            String modulePath = this.GetType().Assembly.GetModules()[0].FullyQualifiedName;
             // The folder part of the module path, cut at its last directory separator (a
             // backslash on the device). The ini file is saved and loaded here.
-            int last_pos = tmp.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
-            AppPath = tmp.Substring(0, last_pos);
+            int last_pos = modulePath.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
+            AppPath = modulePath.Substring(0, last_pos);
         }
 
         //! インデックスを指定してフォーマット構造体のサブ書式を変更する
@@ -297,7 +297,7 @@ namespace SCAN
                 // ボーコード定義構造体
                 BT_SCAN_OCR_DETAIL_FORMAT stOcrFmt = new BT_SCAN_OCR_DETAIL_FORMAT();
                 //ポインター構造体へ構造体共通初期化
-                IntPtr ptrOCRFmt = (IntPtr)Marshal.AllocCoTaskMem(Marshal.SizeOf(stOcrFmt));
+                IntPtr ptrOCRFmt = Marshal.AllocCoTaskMem(Marshal.SizeOf(stOcrFmt));
                 // The masks set the low 10, 26 and 10 bits, one bit per digit, letter and mark, so
                 // each sub-format accepts every character in all three groups.
                 BT_SCAN_OCR_FORMAT_EACH OcrFmtEach = new BT_SCAN_OCR_FORMAT_EACH
@@ -314,7 +314,7 @@ namespace SCAN
                 {
                     // Every one of the thirty slots is filled, so slots beyond CharLen still hold
                     // a defined value when the structure is marshalled.
-                    SetFormatEach(i, ref stOcrFmt, (BT_SCAN_OCR_FORMAT_EACH)OcrFmtEach);
+                    SetFormatEach(i, ref stOcrFmt, OcrFmtEach);
                 }
                 // フォーマット番号10番に文字列用フォーマットを登録する。
                 stOcrFmt.FormatNumber = 10;
@@ -365,8 +365,8 @@ namespace SCAN
                 "\r\n";
                 MessageBox.Show(sMessage, "フォーマット登録");
                 //フォーマットの登録。関数形式
-                ret = Setting.btScanRegisterFormat((ushort)10, (ushort)1,
-                                                new StringBuilder("???"), (ushort)0, (ushort)1);
+                ret = Setting.btScanRegisterFormat(10, 1,
+                                                new StringBuilder("???"), 0, 1);
                 if (ret == 0)
                 {
                     sMessage = "フォーマット登録に成功しました(API)。" + "\r\n";
