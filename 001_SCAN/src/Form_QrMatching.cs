@@ -292,10 +292,8 @@ namespace SCAN
         /// </summary>
         private string findScheduleId(string serial_no, List<string[]> schedules, ref string current_status, ref string matched_serial_no)
         {
-            string schedule_id = null;
-
             if (schedules == null || schedules.Count == 0)
-                return schedule_id;
+                return null;
             
             int i;
 
@@ -353,12 +351,12 @@ namespace SCAN
                         matched_serial_no = s[1];
                         
                         logger.Log(string.Format("matched id={0}, current_status={1}, serial_no={2}", s[0], current_status, matched_serial_no));
-                        return (string)s[0];
+                        return s[0];
                     }
                 }
             }
 
-            return schedule_id;
+            return null;
         }
 
 

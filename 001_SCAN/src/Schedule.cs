@@ -414,12 +414,11 @@ namespace SCAN
         public static string getRemoveExpireSql()
         {
             String pattern;
-            DateTime tmpCal = DateTime.Now;
-            tmpCal = tmpCal.AddDays(-1 * (double)REMOVE_OLD_EXPIRED_BEFORE_DAY);
+            DateTime cutoff = DateTime.Now.AddDays(-1 * REMOVE_OLD_EXPIRED_BEFORE_DAY);
             // The cutoff is yyMMdd so it compares numerically with the decimal cast of the stored
             // dates; on 250111 minus 10 days the cutoff is 250101, and a file last touched on
             // 241231 is selected.
-            pattern = tmpCal.ToString("yyMMdd");
+            pattern = cutoff.ToString("yyMMdd");
 
             string q = String.Format("  SELECT filename, "
                     + "\r\n                    MAX("
@@ -440,9 +439,8 @@ namespace SCAN
         public static string getRemoveOldSuccessSql()
         {
             String pattern;
-            DateTime tmpCal = DateTime.Now;
-            tmpCal = tmpCal.AddDays(-1 * (double)REMOVE_OLD_SUCCESS_BEFORE_DAY);
-            pattern = tmpCal.ToString("yyMMdd");
+            DateTime cutoff = DateTime.Now.AddDays(-1 * REMOVE_OLD_SUCCESS_BEFORE_DAY);
+            pattern = cutoff.ToString("yyMMdd");
 
             string q = String.Format("  SELECT s.filename"
                     + "\r\n\t                    , MAX("
