@@ -58,7 +58,7 @@ namespace SCAN
 
         private void btnInbound_Click(object sender, EventArgs e)
         {
-            Form Form_Inbound_ = (Form)new Form_Inbound();
+            Form Form_Inbound_ = new Form_Inbound();
             Form_Inbound_.Show();
             // Hide rather than Close keeps this menu alive while the child screen runs, so it can
             // be shown again later.
@@ -67,14 +67,14 @@ namespace SCAN
 
         private void btnRecheckInbound_Click(object sender, EventArgs e)
         {
-            Form Form_InboundReCheck_ = (Form)new Form_InboundRecheck();
+            Form Form_InboundReCheck_ = new Form_InboundRecheck();
             Form_InboundReCheck_.Show();
             this.Hide();
         }
 
         private void btnRepackInbound_Click(object sender, EventArgs e)
         {
-            Form Form_InboundRepack_ = (Form)new Form_InboundRepack();
+            Form Form_InboundRepack_ = new Form_InboundRepack();
             Form_InboundRepack_.Show();
             this.Hide();
         }
@@ -91,7 +91,7 @@ namespace SCAN
         {
             // All three simple buttons open the same screen. Only the code string passed in
             // differs.
-            Form Form_InboundSimple_ = (Form)new Form_InboundSimple("IB");
+            Form Form_InboundSimple_ = new Form_InboundSimple("IB");
             Form_InboundSimple_.Show();
             this.Hide();
         }
@@ -107,14 +107,14 @@ namespace SCAN
 
         private void btnSimRepackInbound_Click(object sender, EventArgs e)
         {
-            Form Form_InboundSimple_ = (Form)new Form_InboundSimple("IB_RP");
+            Form Form_InboundSimple_ = new Form_InboundSimple("IB_RP");
             Form_InboundSimple_.Show();
             this.Hide();
         }
 
         private void btnSimRecheckInbound_Click(object sender, EventArgs e)
         {
-            Form Form_InboundSimple_ = (Form)new Form_InboundSimple("IB_RC");
+            Form Form_InboundSimple_ = new Form_InboundSimple("IB_RC");
             Form_InboundSimple_.Show();
             this.Hide();
         }
