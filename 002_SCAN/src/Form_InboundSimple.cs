@@ -264,7 +264,7 @@ namespace SCAN
           float pack_quantity=0;
           int item_qty=0;
           int index=-1;
-          string err_msg = "";
+          string matchStatus = "";
           int rowNo = 0;
           // Finds this item's line for this customer that is not yet "OK". A pending line (status
           // "") is removed here and added again below with one more box, so each scan grows one
@@ -275,10 +275,10 @@ namespace SCAN
                   if (inboundItems.ElementAt(i).__COLUMNS["item_id"] == barcode && inboundItems.ElementAt(i).__COLUMNS["customer_id"] == customer_id && inboundItems.ElementAt(i).__COLUMNS["status"] != "OK")
                   {
                       // The search stops at the first pending line, so the scan adds a box to it
-                      // whatever other lines follow; without one, err_msg ends up as the status of
+                      // whatever other lines follow; without one, matchStatus ends up as the status of
                       // the last matching non-OK line.
-                      err_msg = inboundItems.ElementAt(i).__COLUMNS["status"];
-                      if (err_msg == "") {
+                      matchStatus = inboundItems.ElementAt(i).__COLUMNS["status"];
+                      if (matchStatus == "") {
                           index = i;
                           pack_quantity = float.Parse(inboundItems.ElementAt(i).__COLUMNS["pkg_qty_act"]);
                           item_qty = int.Parse(inboundItems.ElementAt(i).__COLUMNS["pc_qty_act"]);
@@ -289,13 +289,13 @@ namespace SCAN
                           } }
                       // rowNo is 1-based so it matches the "#" column shown to the user.
                       rowNo = i + 1;
-                      if (err_msg == "") break;
+                      if (matchStatus == "") break;
                   }
               }
           } 
         // A match with status "Confirm" blocks the scan, and the message below names its row
         // instead.
-        if (err_msg == "") {  
+        if (matchStatus == "") {  
       #endregion ErrorMessage
         string item_div; item.__COLUMNS.TryGetValue("division", out item_div);
         logger.Log("item_div=" + item_div);
@@ -346,7 +346,7 @@ namespace SCAN
         #endregion Refresh Datagrid
 
         }
-          if (err_msg == "Confirm")
+          if (matchStatus == "Confirm")
           {
             Form form_err_inboundLoop = new Form_Msg("Barcode is status \"Confirm\" at row No." + rowNo.ToString(), Color.Blue);
             form_err_inboundLoop.ShowDialog();
