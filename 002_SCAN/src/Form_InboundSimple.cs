@@ -241,11 +241,11 @@ namespace SCAN
       }
       logger.Log("customer_id=" + customer_id);
 
-      string panel_showName = this.list_cust.Text;
+      string customerFilter = this.list_cust.Text;
       // With a specific customer chosen, only that customer's barcodes are accepted; "ALL" accepts
       // any owner.
-      if (panel_showName != "ALL" && panel_showName != customer_id) {
-        Form form_err_custNM = new Form_Msg("Barcode Customer Not Match \"" + panel_showName + "\"", Color.Blue );
+      if (customerFilter != "ALL" && customerFilter != customer_id) {
+        Form form_err_custNM = new Form_Msg("Barcode Customer Not Match \"" + customerFilter + "\"", Color.Blue );
         form_err_custNM.ShowDialog();
         form_err_custNM.Dispose();
         return;
@@ -499,19 +499,19 @@ namespace SCAN
     private void queryRecord()
     {
 
-        string panel_showName = this.list_cust.Text;
+        string customerFilter = this.list_cust.Text;
         string inbound_date = dtPickerInbound.Value.ToString("yyyyMMdd");
         string product_date = "19000101";
         if (inbound_date.Equals(string.Empty) || product_date.Equals(string.Empty))    return;         
 
         inboundItems = new List<HT_IB>();
         List<string[]> inboundItemList;
-        if(panel_showName=="ALL"){
+        if(customerFilter=="ALL"){
           // "ALL" loads every customer; otherwise the customer id is added with single quotes
           // doubled for the SQL literal.
           inboundItemList = new HT_IB().get(column_values: new HT_IB().__COLUMNS, constraint_clause: string.Format("create_date='{0}' AND product_date='{1}' AND act_type='{2}'", inbound_date, product_date, act_type));
         }else{
-          inboundItemList = new HT_IB().get(column_values: new HT_IB().__COLUMNS, constraint_clause: string.Format("create_date='{0}' AND product_date='{1}' AND act_type='{2}' AND customer_id='{3}'", inbound_date, product_date, act_type, panel_showName.Replace("'", "''")));
+          inboundItemList = new HT_IB().get(column_values: new HT_IB().__COLUMNS, constraint_clause: string.Format("create_date='{0}' AND product_date='{1}' AND act_type='{2}' AND customer_id='{3}'", inbound_date, product_date, act_type, customerFilter.Replace("'", "''")));
         }   
         
         foreach (string[] result_row in inboundItemList)
