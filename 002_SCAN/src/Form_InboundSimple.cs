@@ -224,7 +224,7 @@ namespace SCAN
 
     private void btScanLib_OnScan(string result)
     {
-      string barcode = result.ToString();
+      string barcode = result;
       if(barcode.Length == 0) {
          logger.Log(string.Format("Scan Barcode Inbound Simple Error! : item_id={0} " ,barcode));
          return;
