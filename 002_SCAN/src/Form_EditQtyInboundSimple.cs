@@ -70,8 +70,8 @@ namespace SCAN
             string itemId = lblItem.Text;
             // The item id must be a key in the box-size list. Pieces are boxes times factor: 3
             // boxes at a factor of 12 give 36.
-            int f = __PackageTypes[itemId];
-            int pcQty = boxQty * f;
+            int boxSize = __PackageTypes[itemId];
+            int pcQty = boxQty * boxSize;
 
             HT_IB row = inboundItems.ElementAt(currentItem);
             row.__COLUMNS["pkg_qty_act"] = qty;
