@@ -81,7 +81,7 @@ namespace SCAN
 
             String customer_id = inboundItems.ElementAt(currentItem).__COLUMNS["customer_id"];
             String product_date = inboundItems.ElementAt(currentItem).__COLUMNS["product_date"];
-            String p_create_date = inboundItems.ElementAt(currentItem).__COLUMNS["create_date"];
+            String create_date = inboundItems.ElementAt(currentItem).__COLUMNS["create_date"];
             // Only a row still in 'Confirm' status and not yet synced (sync=0) is changed. Dates
             // are written as yyMMdd and times as HHmmss.
             String updateSql = @"UPDATE HT_IB 
@@ -102,7 +102,7 @@ namespace SCAN
                 , EscapeSql(itemId)
                 , EscapeSql(customer_id)
                 , EscapeSql(product_date)
-                , EscapeSql(p_create_date)));
+                , EscapeSql(create_date)));
 
             inboundItems[currentItem] = row;
             // Hands the edited list back to the inbound screen through its static field.
