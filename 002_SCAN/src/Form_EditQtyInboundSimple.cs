@@ -93,7 +93,7 @@ namespace SCAN
                         , update_by='{4}' 
                     WHERE item_id='{5}' AND customer_id='{6}' AND product_date='{7}' AND create_date='{8}' AND status='Confirm' AND sync=0 ";
             DbTable dbTable = new DbTable();
-            List<string[]> rs = dbTable.executeQuery(string.Format(updateSql
+            dbTable.executeQuery(string.Format(updateSql
                 , EscapeSql(qty)
                 , pcQty.ToString()
                 , DateTime.Now.ToString("yyMMdd")
