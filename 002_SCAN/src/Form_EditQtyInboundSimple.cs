@@ -70,8 +70,8 @@ namespace SCAN
             string itemId = lblItem.Text;
             // The item id must be a key in the box-size list. Pieces are boxes times factor: 3
             // boxes at a factor of 12 give 36.
-            int f = __PackageTypes[itemId];
-            int pcQty = boxQty * f;
+            int boxSize = __PackageTypes[itemId];
+            int pcQty = boxQty * boxSize;
 
             HT_IB row = inboundItems.ElementAt(currentItem);
             row.__COLUMNS["pkg_qty_act"] = qty;
@@ -81,7 +81,7 @@ namespace SCAN
 
             String customer_id = inboundItems.ElementAt(currentItem).__COLUMNS["customer_id"];
             String product_date = inboundItems.ElementAt(currentItem).__COLUMNS["product_date"];
-            String p_create_date = inboundItems.ElementAt(currentItem).__COLUMNS["create_date"];
+            String create_date = inboundItems.ElementAt(currentItem).__COLUMNS["create_date"];
             // Only a row still in 'Confirm' status and not yet synced (sync=0) is changed. Dates
             // are written as yyMMdd and times as HHmmss.
             String updateSql = @"UPDATE HT_IB 
@@ -93,7 +93,7 @@ namespace SCAN
                         , update_by='{4}' 
                     WHERE item_id='{5}' AND customer_id='{6}' AND product_date='{7}' AND create_date='{8}' AND status='Confirm' AND sync=0 ";
             DbTable dbTable = new DbTable();
-            List<string[]> rs = dbTable.executeQuery(string.Format(updateSql
+            dbTable.executeQuery(string.Format(updateSql
                 , EscapeSql(qty)
                 , pcQty.ToString()
                 , DateTime.Now.ToString("yyMMdd")
@@ -102,7 +102,7 @@ namespace SCAN
                 , EscapeSql(itemId)
                 , EscapeSql(customer_id)
                 , EscapeSql(product_date)
-                , EscapeSql(p_create_date)));
+                , EscapeSql(create_date)));
 
             inboundItems[currentItem] = row;
             // Hands the edited list back to the inbound screen through its static field.

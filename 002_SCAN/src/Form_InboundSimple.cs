@@ -224,7 +224,7 @@ namespace SCAN
 
     private void btScanLib_OnScan(string result)
     {
-      string barcode = result.ToString();
+      string barcode = result;
       if(barcode.Length == 0) {
          logger.Log(string.Format("Scan Barcode Inbound Simple Error! : item_id={0} " ,barcode));
          return;
@@ -241,11 +241,11 @@ namespace SCAN
       }
       logger.Log("customer_id=" + customer_id);
 
-      string panel_showName = this.list_cust.Text;
+      string customerFilter = this.list_cust.Text;
       // With a specific customer chosen, only that customer's barcodes are accepted; "ALL" accepts
       // any owner.
-      if (panel_showName != "ALL" && panel_showName != customer_id) {
-        Form form_err_custNM = new Form_Msg("Barcode Customer Not Match \"" + panel_showName + "\"", Color.Blue );
+      if (customerFilter != "ALL" && customerFilter != customer_id) {
+        Form form_err_custNM = new Form_Msg("Barcode Customer Not Match \"" + customerFilter + "\"", Color.Blue );
         form_err_custNM.ShowDialog();
         form_err_custNM.Dispose();
         return;
@@ -264,7 +264,7 @@ namespace SCAN
           float pack_quantity=0;
           int item_qty=0;
           int index=-1;
-          string err_msg = "";
+          string matchStatus = "";
           int rowNo = 0;
           // Finds this item's line for this customer that is not yet "OK". A pending line (status
           // "") is removed here and added again below with one more box, so each scan grows one
@@ -275,10 +275,10 @@ namespace SCAN
                   if (inboundItems.ElementAt(i).__COLUMNS["item_id"] == barcode && inboundItems.ElementAt(i).__COLUMNS["customer_id"] == customer_id && inboundItems.ElementAt(i).__COLUMNS["status"] != "OK")
                   {
                       // The search stops at the first pending line, so the scan adds a box to it
-                      // whatever other lines follow; without one, err_msg ends up as the status of
+                      // whatever other lines follow; without one, matchStatus ends up as the status of
                       // the last matching non-OK line.
-                      err_msg = inboundItems.ElementAt(i).__COLUMNS["status"];
-                      if (err_msg == "") {
+                      matchStatus = inboundItems.ElementAt(i).__COLUMNS["status"];
+                      if (matchStatus == "") {
                           index = i;
                           pack_quantity = float.Parse(inboundItems.ElementAt(i).__COLUMNS["pkg_qty_act"]);
                           item_qty = int.Parse(inboundItems.ElementAt(i).__COLUMNS["pc_qty_act"]);
@@ -289,13 +289,13 @@ namespace SCAN
                           } }
                       // rowNo is 1-based so it matches the "#" column shown to the user.
                       rowNo = i + 1;
-                      if (err_msg == "") break;
+                      if (matchStatus == "") break;
                   }
               }
           } 
         // A match with status "Confirm" blocks the scan, and the message below names its row
         // instead.
-        if (err_msg == "") {  
+        if (matchStatus == "") {  
       #endregion ErrorMessage
         string item_div; item.__COLUMNS.TryGetValue("division", out item_div);
         logger.Log("item_div=" + item_div);
@@ -346,7 +346,7 @@ namespace SCAN
         #endregion Refresh Datagrid
 
         }
-          if (err_msg == "Confirm")
+          if (matchStatus == "Confirm")
           {
             Form form_err_inboundLoop = new Form_Msg("Barcode is status \"Confirm\" at row No." + rowNo.ToString(), Color.Blue);
             form_err_inboundLoop.ShowDialog();
@@ -499,19 +499,19 @@ namespace SCAN
     private void queryRecord()
     {
 
-        string panel_showName = this.list_cust.Text;
+        string customerFilter = this.list_cust.Text;
         string inbound_date = dtPickerInbound.Value.ToString("yyyyMMdd");
         string product_date = "19000101";
         if (inbound_date.Equals(string.Empty) || product_date.Equals(string.Empty))    return;         
 
         inboundItems = new List<HT_IB>();
         List<string[]> inboundItemList;
-        if(panel_showName=="ALL"){
+        if(customerFilter=="ALL"){
           // "ALL" loads every customer; otherwise the customer id is added with single quotes
           // doubled for the SQL literal.
           inboundItemList = new HT_IB().get(column_values: new HT_IB().__COLUMNS, constraint_clause: string.Format("create_date='{0}' AND product_date='{1}' AND act_type='{2}'", inbound_date, product_date, act_type));
         }else{
-          inboundItemList = new HT_IB().get(column_values: new HT_IB().__COLUMNS, constraint_clause: string.Format("create_date='{0}' AND product_date='{1}' AND act_type='{2}' AND customer_id='{3}'", inbound_date, product_date, act_type, panel_showName.Replace("'", "''")));
+          inboundItemList = new HT_IB().get(column_values: new HT_IB().__COLUMNS, constraint_clause: string.Format("create_date='{0}' AND product_date='{1}' AND act_type='{2}' AND customer_id='{3}'", inbound_date, product_date, act_type, customerFilter.Replace("'", "''")));
         }   
         
         foreach (string[] result_row in inboundItemList)
