@@ -283,10 +283,10 @@ namespace SCAN
             dataGrid.RowHeadersVisible = false;
             dataGrid.Click += new EventHandler(dataGrid_Click);
 
-            DataGridTableStyle __rTableStyle = new DataGridTableStyle();
+            DataGridTableStyle tableStyle = new DataGridTableStyle();
             // The style only applies when MappingName matches the bound list's type name, which is
             // why every rebind uses a BindingList of InboundItemDisplay.
-            __rTableStyle.MappingName = new BindingList<InboundItemDisplay>().GetType().Name;
+            tableStyle.MappingName = new BindingList<InboundItemDisplay>().GetType().Name;
 
 
 
@@ -295,25 +295,25 @@ namespace SCAN
             gridIndex.Width = width*10/100;
             gridIndex.MappingName = "No";
             gridIndex.HeaderText = "#";
-            __rTableStyle.GridColumnStyles.Add(gridIndex);
+            tableStyle.GridColumnStyles.Add(gridIndex);
             // ? [2] Parts no
             DataGridTextBoxColumn gridItemId = new DataGridTextBoxColumn();
             gridItemId.Width = width * 40 / 100;    // pixels
             gridItemId.MappingName = "Item_id";
             gridItemId.HeaderText = "Parts no";
-            __rTableStyle.GridColumnStyles.Add(gridItemId);
+            tableStyle.GridColumnStyles.Add(gridItemId);
             // ? [3] Quantity Box
             DataGridTextBoxColumn gridPackageQuantity = new DataGridTextBoxColumn();
             gridPackageQuantity.Width = width*10/100;
             gridPackageQuantity.MappingName = "Pkg_qty";
             gridPackageQuantity.HeaderText = "Box";
-            __rTableStyle.GridColumnStyles.Add(gridPackageQuantity);
+            tableStyle.GridColumnStyles.Add(gridPackageQuantity);
             // ? [4] Quantity PCS
             DataGridTextBoxColumn gridItemQuantity = new DataGridTextBoxColumn();
             gridItemQuantity.Width = width*15/100;
             gridItemQuantity.MappingName = "Qty";
             gridItemQuantity.HeaderText = "Qty";
-            __rTableStyle.GridColumnStyles.Add(gridItemQuantity);
+            tableStyle.GridColumnStyles.Add(gridItemQuantity);
             // ? [5] Status
             DataGridTextBoxColumn gridItemStatus = new DataGridTextBoxColumn();
             // Column widths are percentages of a 475 pixel grid: 47, 190, 47, 71 and 112 pixels,
@@ -321,11 +321,11 @@ namespace SCAN
             gridItemStatus.Width = width*30/100-30;
             gridItemStatus.MappingName = "Status";
             gridItemStatus.HeaderText = "Status";
-            __rTableStyle.GridColumnStyles.Add(gridItemStatus);
+            tableStyle.GridColumnStyles.Add(gridItemStatus);
 
 
             dataGrid.TableStyles.Clear();
-            dataGrid.TableStyles.Add(__rTableStyle);
+            dataGrid.TableStyles.Add(tableStyle);
         }
 
         private void dataGrid_Click(object sender, EventArgs e)
@@ -374,8 +374,8 @@ namespace SCAN
 
             // Dates are stored as yyyyMMdd text, so equality on these strings selects exactly one
             // day.
-            var indbs = new HT_IB().get(new HT_IB().__COLUMNS, string.Format("create_date='{0}' AND product_date='{1}'", create_date, product_date), null, null, null);
-            foreach (var row in indbs )
+            var rows = new HT_IB().get(new HT_IB().__COLUMNS, string.Format("create_date='{0}' AND product_date='{1}'", create_date, product_date), null, null, null);
+            foreach (var row in rows )
             {
                 logger.Log(row);
                 inboundItems.Add(new HT_IB(row));
