@@ -286,11 +286,11 @@ namespace SCAN
             isModified = true;
             // Only whole digit strings convert, so an empty box or a partly typed value leaves the
             // box quantity as it was, as does a product code that is no key in the package table.
-            string input = @"^[\d]+$";
+            string pattern = @"^[\d]+$";
             int boxSize;
 
-            var m1 = Regex.Match(txtPsQty.Text, input, RegexOptions.IgnoreCase);
-            if (m1.Success && __PackageTypes.TryGetValue(txtProductCode.Text, out boxSize))
+            var match = Regex.Match(txtPsQty.Text, pattern, RegexOptions.IgnoreCase);
+            if (match.Success && __PackageTypes.TryGetValue(txtProductCode.Text, out boxSize))
             {
                 // Piece-to-box conversion keeps two decimals: with 12 pieces per box, 30 pieces
                 // shows as 2.50. Converting back with the other handler can then give a different
@@ -307,11 +307,11 @@ namespace SCAN
             isModified = true;
             // Digits with at most one dot, so a lone dot or a value such as "1..2" converts
             // nothing; neither does a product code that is no key in the package table.
-            string input = @"^(\d+\.?\d*|\.\d+)$";
+            string pattern = @"^(\d+\.?\d*|\.\d+)$";
             int boxSize;
 
-            var m1 = Regex.Match(txtBoxQty.Text, input, RegexOptions.IgnoreCase);
-            if (m1.Success && __PackageTypes.TryGetValue(txtProductCode.Text, out boxSize))
+            var match = Regex.Match(txtBoxQty.Text, pattern, RegexOptions.IgnoreCase);
+            if (match.Success && __PackageTypes.TryGetValue(txtProductCode.Text, out boxSize))
             {
                 // Box-to-piece conversion rounds up, so a partial box still counts as whole
                 // pieces: with 12 pieces per box, 2.5 boxes gives 30 and 2.1 boxes gives 26 (25.2
