@@ -247,13 +247,13 @@ namespace SCAN
                 inboundItems.Add(new HT_IB_RC(item));
             }
 
-            List<InboundItemDisplay> DiffItems = InboundItemDisplay.LoadCollectionData(inboundItems);
+            List<InboundItemDisplay> displayItems = InboundItemDisplay.LoadCollectionData(inboundItems);
 
             dataGrid.DataSource = null;
             dataGrid.DataBindings.Clear();
             dataGrid.Refresh();
 
-            var bindingList = new BindingList<InboundItemDisplay>(DiffItems);
+            var bindingList = new BindingList<InboundItemDisplay>(displayItems);
             dataGrid.DataSource = bindingList;
         }
         #endregion
