@@ -135,8 +135,7 @@ namespace SCAN
             btScanLib.Disable();
 
             // Form_InboundMenu._Form_Instance must be set before this button is used.
-            Form form = Form_InboundMenu._Form_Instance;
-            form.Show();
+            Form_InboundMenu._Form_Instance.Show();
             this.Close();
         }
 
