@@ -71,31 +71,31 @@ namespace SCAN
         /// </summary>
         private void btScanLib_OnScan(string result)
         {
-            String packageNo = result;
+            String itemId = result;
             // A code missing from the box size list or the item list is reported and adds nothing.
-            if (!__PackageTypes.ContainsKey(packageNo) || !__ItemList.ContainsKey(packageNo))
+            if (!__PackageTypes.ContainsKey(itemId) || !__ItemList.ContainsKey(itemId))
             {
-                Form form = new Form_Msg(String.Format("Item[{0}] not found", packageNo), System.Drawing.Color.Red);
+                Form form = new Form_Msg(String.Format("Item[{0}] not found", itemId), System.Drawing.Color.Red);
                 form.ShowDialog();
                 form.Dispose();
                 return;
             }
             // Example: with a box size of 24, pc_qty_act becomes "24" and pkg_qty_act stays "1".
-            int boxSize = __PackageTypes[packageNo];
-            logger.Log(String.Format("item_id={0}, packing_size={1}", packageNo, boxSize));
+            int boxSize = __PackageTypes[itemId];
+            logger.Log(String.Format("item_id={0}, packing_size={1}", itemId, boxSize));
 
             // This is a copy of a fresh record's column set, so its keys and their order come from
             // that template.
             Dictionary<string, string> columns = new Dictionary<string, string>(new HT_IB_RP().__COLUMNS);
             Item item;
-            __ItemList.TryGetValue(packageNo, out item);
+            __ItemList.TryGetValue(itemId, out item);
           logger.Log(item.__COLUMNS.Values.ToArray());
 
             string item_div;
             item.__COLUMNS.TryGetValue("division", out item_div);
           logger.Log("item_div=" + item_div);
 
-            columns["item_id"] = packageNo;
+            columns["item_id"] = itemId;
             columns["item_dvsn_id"] = item_div;
             columns["create_date"] = DateTime.Now.ToString("yyyyMMdd");
             // HHmmss is 24-hour, so 2:05:09 PM is stored as "140509".
@@ -111,7 +111,7 @@ namespace SCAN
             // The constructor receives values only, in the order the copied dictionary enumerates
             // them.
             inboundItems.Add(new HT_IB_RP(columns.Values.ToArray()));
-            logger.Log(String.Format("Add item {0} to inboundList size[{1}]", packageNo, inboundItems.Count));
+            logger.Log(String.Format("Add item {0} to inboundList size[{1}]", itemId, inboundItems.Count));
             List<InboundItemDisplay> items = null;
 
             items = InboundItemDisplay.LoadCollectionData(inboundItems);
