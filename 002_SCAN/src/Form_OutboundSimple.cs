@@ -625,20 +625,20 @@ namespace SCAN
             {
                 if (outboundItems.Count() > 0)
                 {
-                    int stat = 0;
+                    int pendingCount = 0;
                     for (int i = 0; i < outboundItems.Count; i++)
                     {
 
                         if (outboundItems.ElementAt<HT_OB>(i).__COLUMNS["status"] == "")
                         {
-                            stat++;
+                            pendingCount++;
                         }
 
                     }
 
                     // The scanner is still released here, and Activated re-enables it after the
                     // message closes.
-                    if (stat == 0)
+                    if (pendingCount == 0)
                     {
                         btScanLib.OnScan -= new ScanEventHandler(btScanLib_OnScan);
                         scanHandler = false;
@@ -649,12 +649,12 @@ namespace SCAN
                     }
                     else
                     {
-                        if (stat > 0)
+                        if (pendingCount > 0)
                         {
                             btScanLib.OnScan -= new ScanEventHandler(btScanLib_OnScan);
                             scanHandler = false;
                             btScanLib.Disable();
-                            Form _f_confirmAll = new Form_OutboundSimpleAllConfirm("", Color.Blue, outboundItems, stat, act_type);
+                            Form _f_confirmAll = new Form_OutboundSimpleAllConfirm("", Color.Blue, outboundItems, pendingCount, act_type);
                             _f_confirmAll.ShowDialog();
                             _f_confirmAll.Dispose();
                         }
