@@ -283,12 +283,12 @@ namespace SCAN
                 logger.Log("customer_id=" + customer_id);
 
                 /* current customer in ui */
-                string aCustomer = list_cust.Text;
+                string selectedCustomer = list_cust.Text;
                 // "ALL" accepts any customer; otherwise the item's owner must match the selected
                 // customer.
-                if (aCustomer != "ALL" && aCustomer != customer_id)
+                if (selectedCustomer != "ALL" && selectedCustomer != customer_id)
                 {
-                    Form _f_msg = new Form_Msg("Barcode Customer Not Match \"" + aCustomer + "\"", Color.Blue);
+                    Form _f_msg = new Form_Msg("Barcode Customer Not Match \"" + selectedCustomer + "\"", Color.Blue);
                     _f_msg.ShowDialog();
                     _f_msg.Dispose();
                 }
