@@ -45,22 +45,22 @@ namespace SCAN
             List<OutboundSimpleItemDisplay> data = new List<OutboundSimpleItemDisplay>();
             int counter = 0;
 
-            foreach (HT_OB i in items)
+            foreach (HT_OB item in items)
             {
                 // Values are copied as stored, unparsed; pc_qty_plan and pc_qty_act fill Qty_plan
                 // and Qty_act.
                 data.Add(new OutboundSimpleItemDisplay()
                 {
                     No = (++counter).ToString(),
-                    Item_id = i.__COLUMNS["item_id"],
-                    Product_date = i.__COLUMNS["product_date"],
-                    Customer_id = i.__COLUMNS["customer_id"],
-                    Location_id = i.__COLUMNS["location_id"],
-                    Pkg_qty_plan = i.__COLUMNS["pkg_qty_plan"],
-                    Qty_plan = i.__COLUMNS["pc_qty_plan"],
-                    Pkg_qty_act = i.__COLUMNS["pkg_qty_act"],
-                    Qty_act = i.__COLUMNS["pc_qty_act"],
-                    Status = i.__COLUMNS["status"]
+                    Item_id = item.__COLUMNS["item_id"],
+                    Product_date = item.__COLUMNS["product_date"],
+                    Customer_id = item.__COLUMNS["customer_id"],
+                    Location_id = item.__COLUMNS["location_id"],
+                    Pkg_qty_plan = item.__COLUMNS["pkg_qty_plan"],
+                    Qty_plan = item.__COLUMNS["pc_qty_plan"],
+                    Pkg_qty_act = item.__COLUMNS["pkg_qty_act"],
+                    Qty_act = item.__COLUMNS["pc_qty_act"],
+                    Status = item.__COLUMNS["status"]
                 });
             }
             return data;
