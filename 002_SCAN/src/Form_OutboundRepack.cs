@@ -81,7 +81,7 @@ namespace SCAN
 
             // Values.ToArray() is later passed by position to HT_OB_RP. It relies on the copy
             // giving the values back in the template's column order.
-            Dictionary<string, string> hT_Oproduct = new Dictionary<string, string>(new HT_OB_RP().__COLUMNS);
+            Dictionary<string, string> scanData = new Dictionary<string, string>(new HT_OB_RP().__COLUMNS);
 
             Item ItemObj;
             __ItemList.TryGetValue(item_id, out ItemObj);
@@ -97,21 +97,21 @@ namespace SCAN
             ItemObj.__COLUMNS.TryGetValue("division", out item_div);
             logger.Log("item_div=" + item_div);
 
-            hT_Oproduct["item_id"] = item_id;
-            hT_Oproduct["item_dvsn_id"] = item_div;
-            hT_Oproduct["create_date"] = DateTime.Now.ToString("yyyyMMdd");
-            hT_Oproduct["create_time"] = DateTime.Now.ToString("HHmmss");
-            hT_Oproduct["create_by"] = Form_Login._Form_LoginInstance.userName;
+            scanData["item_id"] = item_id;
+            scanData["item_dvsn_id"] = item_div;
+            scanData["create_date"] = DateTime.Now.ToString("yyyyMMdd");
+            scanData["create_time"] = DateTime.Now.ToString("HHmmss");
+            scanData["create_by"] = Form_Login._Form_LoginInstance.userName;
             // create_date is today and product_date comes from the picker. These match the filter
             // in queryRecord, so a new scan belongs in the rows already listed.
-            hT_Oproduct["product_date"] = dtPickerProduct.Value.ToString("yyyyMMdd");
+            scanData["product_date"] = dtPickerProduct.Value.ToString("yyyyMMdd");
             // Each scan is one box of pack_qty pieces. A box size of 24 gives pkg_qty_act "1" and
             // pc_qty_act "24".
-            hT_Oproduct["pkg_qty_act"] = "1";
-            hT_Oproduct["pkg_type_act"] = "box";
-            hT_Oproduct["pc_qty_act"] = pack_qty.ToString();
-            logger.Log(hT_Oproduct.Values.ToArray());
-            outboundItems.Add(new HT_OB_RP(hT_Oproduct.Values.ToArray()));
+            scanData["pkg_qty_act"] = "1";
+            scanData["pkg_type_act"] = "box";
+            scanData["pc_qty_act"] = pack_qty.ToString();
+            logger.Log(scanData.Values.ToArray());
+            outboundItems.Add(new HT_OB_RP(scanData.Values.ToArray()));
 
             logger.Log(String.Format("Add item {0} to inboundList size[{1}]", item_id, outboundItems.Count ));
 
@@ -121,8 +121,8 @@ namespace SCAN
             dataGrid.DataSource = null;
             dataGrid.DataBindings.Clear();
             dataGrid.Refresh();
-            BindingList<OutboundRecheckItemDisplay> inboundDetails = new BindingList<OutboundRecheckItemDisplay>(display);
-            dataGrid.DataSource = inboundDetails;
+            BindingList<OutboundRecheckItemDisplay> bindingList = new BindingList<OutboundRecheckItemDisplay>(display);
+            dataGrid.DataSource = bindingList;
         }
 
         private void btnMenu_Click(object sender, EventArgs e)
@@ -255,8 +255,8 @@ namespace SCAN
             dataGrid.DataSource = null;
             dataGrid.DataBindings.Clear();
             dataGrid.Refresh();
-            BindingList<OutboundRecheckItemDisplay> inboundDetails = new BindingList<OutboundRecheckItemDisplay>(display);
-            dataGrid.DataSource = inboundDetails;
+            BindingList<OutboundRecheckItemDisplay> bindingList = new BindingList<OutboundRecheckItemDisplay>(display);
+            dataGrid.DataSource = bindingList;
         }
 
         private void Form_OutboundRepack_Activated(object sender, EventArgs e)
@@ -276,8 +276,8 @@ namespace SCAN
             dataGrid.DataSource = null;
             dataGrid.DataBindings.Clear();
             dataGrid.Refresh();
-            BindingList<OutboundRecheckItemDisplay> inboundDetails = new BindingList<OutboundRecheckItemDisplay>(display);
-            dataGrid.DataSource = inboundDetails;
+            BindingList<OutboundRecheckItemDisplay> bindingList = new BindingList<OutboundRecheckItemDisplay>(display);
+            dataGrid.DataSource = bindingList;
         }
     }
 }
