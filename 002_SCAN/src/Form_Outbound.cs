@@ -510,7 +510,7 @@ namespace SCAN
 
         private void btnConfirm_Click(object sender, EventArgs e)
         {
-            int card_qty = 0;
+            int completeCount = 0;
             
             for(int i=0; i<outboundItems.Count; i++ )
             {
@@ -520,7 +520,7 @@ namespace SCAN
                 // Lines already complete are counted but never rewritten.
                 if (ob.__COLUMNS["status"].Equals("Complete"))
                 {
-                    card_qty++;
+                    completeCount++;
                     continue;
                 }
 
@@ -535,7 +535,7 @@ namespace SCAN
                 if (pkg_plan == pkg_act && !ob.__COLUMNS["status"].Equals("Complete"))
                 {
                     status = "Complete";
-                    card_qty++;
+                    completeCount++;
                 }
                 else if (pkg_plan > pkg_act && pkg_act > 0 && ob.__COLUMNS["status"].Equals(""))
                 {
@@ -555,21 +555,21 @@ namespace SCAN
                     // status and stamps. Removing "id" from the copy keeps it out of the updated
                     // columns while the list's row keeps its id.
                     Dictionary<string, string> _cols = new Dictionary<string, string>(ob.__COLUMNS);
-                    string _where = _cols["id"];
+                    string rowId = _cols["id"];
                     logger.Log("remove id from cols dict");
                     _cols.Remove("id");
                     logger.Log("call update sql");
-                    ob.set(_cols, "id=" + _where);
+                    ob.set(_cols, "id=" + rowId);
                 }
             }
             // All lines complete makes the part "Complete". If the part has no lines, 0 equals 0
             // and it is also marked "Complete".
-            if (card_qty == outboundItems.Count)
+            if (completeCount == outboundItems.Count)
             {
                 outboundScheduleItems[currentItem].Status = "Complete";
                 btnConfirm.Enabled = false;
             }
-            else if (card_qty > 0 && card_qty < outboundItems.Count)
+            else if (completeCount > 0 && completeCount < outboundItems.Count)
             {
                 outboundScheduleItems[currentItem].Status = "Working";
             }
