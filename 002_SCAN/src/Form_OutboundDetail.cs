@@ -234,14 +234,14 @@ namespace SCAN
                               },
                               "id='" + itemId + "'"
                               );
-                    var itemWhere = new Dictionary<string, string>()
+                    var itemColumns = new Dictionary<string, string>()
                     {
                         {"location_last", this.txtLocation.Text},
                     };
                     string itemDivision = (item.__COLUMNS["item_dvsn_id"] ?? string.Empty).Replace("'", "''");
                     var itemMWhere = string.Format("id='{0}' AND division='{1}'", itemId, itemDivision);
                     Item itemM2 = new Item();
-                    itemM2.set(itemWhere, itemMWhere);
+                    itemM2.set(itemColumns, itemMWhere);
 
                     // 受信データリスト上の当該アイテムを更新
                     outboundItems[currentItem] = item;
