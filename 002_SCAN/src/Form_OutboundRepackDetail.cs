@@ -204,7 +204,7 @@ namespace SCAN
                     { "location_last", txtLocation.Text }
                 }, "id='" + outboundItem.__COLUMNS["item_id"].Replace("'", "''") + "'");
 
-                columnsOld = new Dictionary<string, string>()
+                Dictionary<string, string> itemColumns = new Dictionary<string, string>()
                 {
                     { "location_last", txtLocation.Text }
                 };
@@ -212,7 +212,7 @@ namespace SCAN
                 // id. Single quotes in the id are doubled so the value stays inside the SQL string
                 // literal.
                 string wherephrase = string.Format("id='{0}' AND division={1}", outboundItem.__COLUMNS["item_id"].Replace("'", "''"), outboundItem.__COLUMNS["item_dvsn_id"]);
-                new db.Item().set(columnsOld, wherephrase);
+                new db.Item().set(itemColumns, wherephrase);
 
 
                 // Writes the completed row back so the list screen shows the new status when this
