@@ -63,7 +63,7 @@ namespace SCAN
             // Column widths are percentages of the 475-pixel grid width. Example: Parts no gets
             // 475 * 40 / 100 = 190 pixels, and Status loses 30 pixels, leaving room for the scroll
             // bar.
-            const int scale = 475;
+            const int gridWidth = 475;
 
             dataGrid.ColumnHeadersVisible = true;
             dataGrid.RowHeadersVisible = false;
@@ -75,31 +75,31 @@ namespace SCAN
             dataGridTableStyle.MappingName = typeof(BindingList<OutboundItemScheduleDisplay>).Name;
 
             DataGridTextBoxColumn noColumn = new DataGridTextBoxColumn();
-            noColumn.Width = (scale * 10 / 100);
+            noColumn.Width = (gridWidth * 10 / 100);
             noColumn.MappingName = "No";
             noColumn.HeaderText = "#";
             dataGridTableStyle.GridColumnStyles.Add(noColumn);
 
             DataGridTextBoxColumn itemIdColumn = new DataGridTextBoxColumn();
-            itemIdColumn.Width = (scale * 40 / 100);
+            itemIdColumn.Width = (gridWidth * 40 / 100);
             itemIdColumn.MappingName = "Item_id";
             itemIdColumn.HeaderText = "Parts no";
             dataGridTableStyle.GridColumnStyles.Add(itemIdColumn);
 
             DataGridTextBoxColumn pkgColumn = new DataGridTextBoxColumn();
-            pkgColumn.Width = (scale * 10 / 100);
+            pkgColumn.Width = (gridWidth * 10 / 100);
             pkgColumn.MappingName = "Pkg_qty";
             pkgColumn.HeaderText = "Box";
             dataGridTableStyle.GridColumnStyles.Add(pkgColumn);
 
             DataGridTextBoxColumn qtyColumn = new DataGridTextBoxColumn();
-            qtyColumn.Width = (scale * 15 / 100);
+            qtyColumn.Width = (gridWidth * 15 / 100);
             qtyColumn.MappingName = "Qty";
             qtyColumn.HeaderText = "Qty";
             dataGridTableStyle.GridColumnStyles.Add(qtyColumn);
 
             DataGridTextBoxColumn statusColumn = new DataGridTextBoxColumn();
-            statusColumn.Width = (scale * 30 / 100)-30;
+            statusColumn.Width = (gridWidth * 30 / 100)-30;
             statusColumn.MappingName = "Status";
             statusColumn.HeaderText = "Status";
             dataGridTableStyle.GridColumnStyles.Add(statusColumn);
@@ -180,16 +180,16 @@ namespace SCAN
                 string status = "";
 
                 int plan = int.Parse(row[2]);
-                int value = int.Parse(row[3]);
+                int actual = int.Parse(row[3]);
                 // A part counts as Complete only when actual equals plan and is nonzero, so a
                 // zero-plan row with nothing shipped stays blank instead of Complete. Example:
                 // plan 40, actual 40 gives Complete; plan 40, actual 12 gives Working; plan 40,
                 // actual 0 gives a blank status.
-                if (plan == value && value != 0)
+                if (plan == actual && actual != 0)
                 {
                     status = "Complete";
                 }
-                else if(value > 0)
+                else if(actual > 0)
                 {
                     status = "Working";
                 }
