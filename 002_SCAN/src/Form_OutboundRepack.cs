@@ -234,18 +234,18 @@ namespace SCAN
 
         private void queryRecord()
         {
-            string recent = DateTime.Now.ToString("yyyyMMdd");
+            string today = DateTime.Now.ToString("yyyyMMdd");
             string selectedDate = dtPickerProduct.Value.ToString("yyyyMMdd");
 
-            if (recent.Equals(String.Empty) || selectedDate.Equals(String.Empty)) return;
+            if (today.Equals(String.Empty) || selectedDate.Equals(String.Empty)) return;
 
             outboundItems = new List<HT_OB_RP>();
 
             // Both values come from ToString("yyyyMMdd"), so the filter holds only digits inside
             // the quotes.
-            List<string[]> items_str = new HT_OB_RP().get(new HT_OB_RP().__COLUMNS, String.Format("create_date='{0}' AND product_date='{1}'", recent, selectedDate));
+            List<string[]> records = new HT_OB_RP().get(new HT_OB_RP().__COLUMNS, String.Format("create_date='{0}' AND product_date='{1}'", today, selectedDate));
 
-            foreach (string[] itemInfo in items_str)
+            foreach (string[] itemInfo in records)
             {
                 logger.Log(itemInfo);
                 outboundItems.Add(new HT_OB_RP(itemInfo));
