@@ -195,7 +195,7 @@ namespace SCAN
 
         private void InitialDataGrid()
         {
-            int namewidth = 475;
+            int gridWidth = 475;
             dataGrid.ColumnHeadersVisible = true;
             dataGrid.RowHeadersVisible = false;
             dataGrid.Click += new EventHandler(dataGrid_Click);
@@ -206,27 +206,27 @@ namespace SCAN
             ts1.MappingName = new BindingList<StockManagementItemDisplay>().GetType().Name;
             DataGridTextBoxColumn c0 = new DataGridTextBoxColumn(); 
             // Widths are percentages of 475 with integer division: 47, 142, 142, 71, 71.
-            c0.Width = namewidth * 10 / 100;
+            c0.Width = gridWidth * 10 / 100;
             c0.MappingName = "No";
             c0.HeaderText = "#";
             ts1.GridColumnStyles.Add(c0);
             DataGridTextBoxColumn c1 = new DataGridTextBoxColumn(); 
-            c1.Width = namewidth * 30 / 100;
+            c1.Width = gridWidth * 30 / 100;
             c1.MappingName = "Location_id";
             c1.HeaderText = "Location";
             ts1.GridColumnStyles.Add(c1);
             DataGridTextBoxColumn c2 = new DataGridTextBoxColumn();
-            c2.Width = namewidth * 30 / 100;
+            c2.Width = gridWidth * 30 / 100;
             c2.MappingName = "Product_date";
             c2.HeaderText = "Product date";
             ts1.GridColumnStyles.Add(c2);
             DataGridTextBoxColumn c3 = new DataGridTextBoxColumn();
-            c3.Width = namewidth * 15 / 100;
+            c3.Width = gridWidth * 15 / 100;
             c3.MappingName = "Pkg_qty";
             c3.HeaderText = "Box";
             ts1.GridColumnStyles.Add(c3);
             DataGridTextBoxColumn c4 = new DataGridTextBoxColumn();
-            c4.Width = namewidth * 15 / 100;
+            c4.Width = gridWidth * 15 / 100;
             c4.MappingName = "Qty";
             c4.HeaderText = "Qty";
             ts1.GridColumnStyles.Add(c4);
@@ -266,18 +266,18 @@ namespace SCAN
             // Single quotes are doubled so the scanned code stays inside the SQL string literal.
             List<String[]> data = new Stock().get(new Stock().__COLUMNS, "item_id='" + strItemId.Replace("'", "''") + "'", null, null, null);
             int count = 0;
-            foreach (String[] column in data)
+            foreach (String[] record in data)
             {
-                logger.Log(column);
+                logger.Log(record);
                 items.Add(new StockManagementItemDisplay()
                 {
                     No = (++count).ToString(),
                     Item_id = strItemId,
                     Item_name = __ItemList[strItemId].__COLUMNS["name"],
-                    Location_id = column[4],
-                    Product_date = column[6],
-                    Pkg_qty = String.Format("{0:0.##}", (double.Parse(column[7]) / __PackageTypes[strItemId])),
-                    Qty = column[7]
+                    Location_id = record[4],
+                    Product_date = record[6],
+                    Pkg_qty = String.Format("{0:0.##}", (double.Parse(record[7]) / __PackageTypes[strItemId])),
+                    Qty = record[7]
                 });
             }
             foreach (StockManagementItemDisplay item in items)
