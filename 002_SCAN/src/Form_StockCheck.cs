@@ -182,8 +182,8 @@ namespace SCAN
             // queryRecord cannot miss.
             if (Array.IndexOf(__ItemList.Keys.ToArray(), _partNo) == -1)
             {
-                Form _View = new Form_Msg(string.Format("Item[{0}] not found", _partNo), Color.Red);
-                _View.ShowDialog();
+                Form errorMsg = new Form_Msg(string.Format("Item[{0}] not found", _partNo), Color.Red);
+                errorMsg.ShowDialog();
                 return;
             }
             txtProductCode.Text = _partNo;
@@ -204,7 +204,7 @@ namespace SCAN
 
         private void InitialDataGrid()
         {
-            int _Width = 475;
+            int gridWidth = 475;
             dataGrid.ColumnHeadersVisible = true;
             dataGrid.RowHeadersVisible = false;
             dataGrid.Click += new EventHandler(dataGrid_Click);
@@ -216,32 +216,32 @@ namespace SCAN
             DataGridTextBoxColumn No = new DataGridTextBoxColumn();
             // Widths use integer division on 475: 10% is 47, 30% is 142, 15% is 71, for 473 in
             // total.
-            No.Width = _Width * 10 / 100;
+            No.Width = gridWidth * 10 / 100;
             No.MappingName = "No";
             No.HeaderText = "#";
             ts1.GridColumnStyles.Add(No);
 
             DataGridTextBoxColumn Location_id = new DataGridTextBoxColumn();
-            Location_id.Width = _Width * 30 / 100;
+            Location_id.Width = gridWidth * 30 / 100;
             Location_id.MappingName = "Location_id";
             Location_id.HeaderText = "Location";
             ts1.GridColumnStyles.Add(Location_id);
 
 
             DataGridTextBoxColumn Product_date = new DataGridTextBoxColumn();
-            Product_date.Width = _Width * 30 / 100;
+            Product_date.Width = gridWidth * 30 / 100;
             Product_date.MappingName = "Product_date";
             Product_date.HeaderText = "Product date";
             ts1.GridColumnStyles.Add(Product_date);
 
             DataGridTextBoxColumn Pkg_qty = new DataGridTextBoxColumn();
-            Pkg_qty.Width = _Width * 15 / 100;
+            Pkg_qty.Width = gridWidth * 15 / 100;
             Pkg_qty.MappingName = "Pkg_qty";
             Pkg_qty.HeaderText = "Box";
             ts1.GridColumnStyles.Add(Pkg_qty);
 
             DataGridTextBoxColumn Qty = new DataGridTextBoxColumn();
-            Qty.Width = _Width * 15 / 100;
+            Qty.Width = gridWidth * 15 / 100;
             Qty.MappingName = "Qty";
             Qty.HeaderText = "Qty";
             ts1.GridColumnStyles.Add(Qty);
@@ -257,15 +257,15 @@ namespace SCAN
                 // Only numbered rows open detail; the blank spacer rows and the total row have an
                 // empty No and are ignored.
                 if (items.Count() == 0) return;
-                int cIndex = dataGrid.CurrentCell.RowNumber;
-                if (items.ElementAt(cIndex).No.Equals(string.Empty)) return;
+                int rowIndex = dataGrid.CurrentCell.RowNumber;
+                if (items.ElementAt(rowIndex).No.Equals(string.Empty)) return;
                 // Scanning is handed off before the detail form opens; Activated re-enables it on
                 // return.
                 btScanLib.OnScan -= btScanLib_OnScan;
                 scanHandler = false;
                 btScanLib.Disable();
-                Form _Form = new Form_StockCheckDetail(items, cIndex);
-                _Form.Show();
+                Form detail = new Form_StockCheckDetail(items, rowIndex);
+                detail.Show();
                 this.Hide();
             }
             catch (ArgumentOutOfRangeException)
