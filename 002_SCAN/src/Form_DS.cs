@@ -145,9 +145,9 @@ namespace SCAN
 
             _Form_Instance = this;
             // Store the application path
-            string s = this.GetType().Assembly.GetModules()[0].FullyQualifiedName;
-            int li = s.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
-            AppPath = s.Substring(0, li);
+            string path = this.GetType().Assembly.GetModules()[0].FullyQualifiedName;
+            int index = path.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
+            AppPath = path.Substring(0, index);
 
             Bt.ScanLib.Control.btScanDisable();
 

@@ -203,9 +203,9 @@ namespace SCAN
 
             // The path of the first module is cut at its last directory separator to keep only the folder,
             // e.g. "\Program Files\Scan\app.exe" gives "\Program Files\Scan".
-            string g = this.GetType().Assembly.GetModules()[0].FullyQualifiedName;
-            int p = g.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
-            AppPath = g.Substring(0, p);
+            string path = this.GetType().Assembly.GetModules()[0].FullyQualifiedName;
+            int index = path.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
+            AppPath = path.Substring(0, index);
 
             // The login form must have set its static instance before the menu loads, or this line
             // throws.
