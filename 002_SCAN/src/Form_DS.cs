@@ -403,16 +403,16 @@ namespace SCAN
             String[] statuses = { "Confirm", "Complete", "Complete", "Confirm", "Complete", "Complete", "Complete", "Complete" };
             int si = 0;
             string status = "";
-            foreach (DbTable r in dbs)
+            foreach (DbTable table in dbs)
             {
                 string today = DateTime.Now.ToString("yyyyMMdd");
                 // The filter keys rows by their current status and sync=0, so the UPDATE below
                 // must use the same status, sync and create_date condition; if they differ, rows
                 // get marked synced without having been written to the CSV, or written again on
                 // the next export.
-                List<String[]> rs = r.get(r.__COLUMNS, "status='" + statuses[si] + "' AND sync=0 AND create_date<='" + today + "'", null, null, null);
+                List<String[]> rs = table.get(table.__COLUMNS, "status='" + statuses[si] + "' AND sync=0 AND create_date<='" + today + "'", null, null, null);
 
-                FileUtil.Write(buffer_dir + "\\" + r.__TABLE + ".csv", r.toCsvFormat(rs));
+                FileUtil.Write(buffer_dir + "\\" + table.__TABLE + ".csv", table.toCsvFormat(rs));
 
                 // Rows in "Confirm" become "OK" once exported, and every other status is written
                 // back unchanged, so each table's outgoing status stays paired with its entry in
@@ -431,7 +431,7 @@ namespace SCAN
                 string userName = (Form_Login._Form_LoginInstance.userName ?? "").Replace("'", "''");
                 // update_date is written as yyMMdd here, six digits, and the purge below compares
                 // against the same format; a yyyyMMdd value would never fall below the cutoff.
-                r.executeQuery(string.Format(sql, r.__TABLE, DateTime.Now.ToString("yyMMdd"), DateTime.Now.ToString("HHmmss"), userName, status, statuses[si]));
+                table.executeQuery(string.Format(sql, table.__TABLE, DateTime.Now.ToString("yyMMdd"), DateTime.Now.ToString("HHmmss"), userName, status, statuses[si]));
                 //remove
                 int days = 7;
                 sql = @"DELETE FROM {0}
@@ -440,7 +440,7 @@ namespace SCAN
                     ";
                 // With days = 7 the cutoff is today minus seven days as yyMMdd, so a row synced on
                 // 250101 is removed once the cutoff passes it, about eight days later.
-                r.executeQuery(string.Format(sql, r.__TABLE, DateTime.Now.AddDays(-1 * days).ToString("yyMMdd")));
+                table.executeQuery(string.Format(sql, table.__TABLE, DateTime.Now.AddDays(-1 * days).ToString("yyMMdd")));
                 si++;
             }
         }
