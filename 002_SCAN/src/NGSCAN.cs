@@ -23,8 +23,8 @@ namespace SCAN
         private Button OKbtn;
         private System.ComponentModel.IContainer components = null;
 
-        string K_OK = "OK";
-        string Q_OK = "OK";
+        string kanbanResult = "OK";
+        string qtyResult = "OK";
         string rPDS = "";
         string rCKAN = "";
         string rCQTY = "";
@@ -158,8 +158,8 @@ namespace SCAN
         /// </summary>
         public NGSCAN(bool KOK,bool QOK,string PDS,string CKAN,string CQTY,string SKAN,string SQTY)
         {
-            if (!KOK) K_OK = "NG";
-            if (!QOK) Q_OK = "NG";
+            if (!KOK) kanbanResult = "NG";
+            if (!QOK) qtyResult = "NG";
             rPDS = PDS;
             rCKAN = CKAN;
             rCQTY = CQTY;
@@ -192,8 +192,8 @@ namespace SCAN
             {
                 comboBox1.Items.Add(Form_Login._Form_LoginInstance.mngList[i][0].Replace("\r", ""));
             }
-            ResKAN.Text = K_OK;
-            ResQTY.Text = Q_OK;
+            ResKAN.Text = kanbanResult;
+            ResQTY.Text = qtyResult;
         }
 
         private void OKbtn_Click(object sender, EventArgs e)
