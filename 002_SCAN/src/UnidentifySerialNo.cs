@@ -118,13 +118,13 @@ namespace SCAN
 
         public static StringBuilder getCsvHeaderColumnName(String delimiter)
         {
-            StringBuilder sql = new StringBuilder()
+            StringBuilder header = new StringBuilder()
                 .Append(DisplayColumnName.create_date).Append(delimiter)
                 .Append(DisplayColumnName.create_time).Append(delimiter)
                 .Append(DisplayColumnName.barcode_txt).Append(delimiter)
                 .Append("Status").Append(delimiter)
                 .Append(DisplayColumnName.create_by);
-            return sql;
+            return header;
         }
 
         /// <summary>
