@@ -80,8 +80,7 @@ namespace SCAN
         /// </summary>
         public StringBuilder getInsertSql()
         {
-            StringBuilder sql = new StringBuilder();
-            sql = new StringBuilder()
+            StringBuilder sql = new StringBuilder()
                 .Append("INSERT INTO ")
                 .Append(table_name)
                 .Append("(")
