@@ -296,8 +296,8 @@ namespace SCAN
                         _Form_LoginInstance.DevNO = Settings[0][0].Replace("\r", "");
                         IntPtr ptr = System.Runtime.InteropServices.Marshal.AllocCoTaskMem(
                             System.Runtime.InteropServices.Marshal.SizeOf(typeof(char)) * 33);
-                        byte[] tmpByte = System.Text.Encoding.Unicode.GetBytes(_Form_LoginInstance.DevNO + '\0');
-                        System.Runtime.InteropServices.Marshal.Copy(tmpByte, 0, ptr, tmpByte.Length);
+                        byte[] devNoBytes = System.Text.Encoding.Unicode.GetBytes(_Form_LoginInstance.DevNO + '\0');
+                        System.Runtime.InteropServices.Marshal.Copy(devNoBytes, 0, ptr, devNoBytes.Length);
                         Bt.SysLib.Terminal.btSetHandyParameter(2, ptr);
                         System.Runtime.InteropServices.Marshal.FreeCoTaskMem(ptr);
                     }
@@ -316,9 +316,9 @@ namespace SCAN
             SqliteDb.execute(UnidentifySerialNo.getRemoveExpireSql());
             // Each select lists the workbooks (filename, maxdate) to remove: those untouched for
             // 10 days, and the fully successful ones untouched for 3 days.
-            foreach (string workbooks in new string[] { Schedule.getRemoveExpireSql(), Schedule.getRemoveOldSuccessSql() })
+            foreach (string workbookSelect in new string[] { Schedule.getRemoveExpireSql(), Schedule.getRemoveOldSuccessSql() })
             {
-                SqliteDb.execute("DELETE FROM Schedule WHERE filename IN (SELECT filename FROM (" + workbooks + "))");
+                SqliteDb.execute("DELETE FROM Schedule WHERE filename IN (SELECT filename FROM (" + workbookSelect + "))");
             }
         }
         private void cmbUsername_SelectedIndexChanged(object sender, EventArgs e)
