@@ -80,8 +80,7 @@ namespace SCAN
         /// </summary>
         public StringBuilder getInsertSql()
         {
-            StringBuilder sql = new StringBuilder();
-            sql = new StringBuilder()
+            StringBuilder sql = new StringBuilder()
                 .Append("INSERT INTO ")
                 .Append(table_name)
                 .Append("(")
@@ -118,13 +117,13 @@ namespace SCAN
 
         public static StringBuilder getCsvHeaderColumnName(String delimiter)
         {
-            StringBuilder sql = new StringBuilder()
+            StringBuilder header = new StringBuilder()
                 .Append(DisplayColumnName.create_date).Append(delimiter)
                 .Append(DisplayColumnName.create_time).Append(delimiter)
                 .Append(DisplayColumnName.barcode_txt).Append(delimiter)
                 .Append("Status").Append(delimiter)
                 .Append(DisplayColumnName.create_by);
-            return sql;
+            return header;
         }
 
         /// <summary>
