@@ -181,13 +181,13 @@ namespace SCAN.lib
         public static bool downloadFile(string local, string remote)
         {
             bool bRet = false;
-            System.Text.StringBuilder remoteSB = new System.Text.StringBuilder(local);
-            System.Text.StringBuilder localSB = new System.Text.StringBuilder(remote);
+            System.Text.StringBuilder localSB = new System.Text.StringBuilder(local);
+            System.Text.StringBuilder remoteSB = new System.Text.StringBuilder(remote);
             try
             {
                 //download from remote(server) to local device
                 logger.Log(string.Format("download file: local=>{0},remote=>{1}", local, remote));
-                int ret = KProtocol.btCommGetFile(localSB, remoteSB, 10, 8);
+                int ret = KProtocol.btCommGetFile(remoteSB, localSB, 10, 8);
 
                 if (ret != 0)
                 {
