@@ -12,9 +12,9 @@ namespace SCAN.lib
         public static bool Write(string outputFile,string data)
         {
             bool is_success=false;
-            using (StreamWriter outputFile1 = File.AppendText(outputFile))
+            using (StreamWriter writer = File.AppendText(outputFile))
             {
-                outputFile1.Write(data);
+                writer.Write(data);
                 is_success = true;
             }
             return is_success;
