@@ -66,7 +66,7 @@ namespace SCAN.lib
             int sqlCmdIdx = 0;
             StringBuilder sbSql = new StringBuilder(sql);
             // 8193 chars = 16386 bytes: room for the 8192 read per value plus a terminator.
-            IntPtr strkey = Marshal.AllocCoTaskMem(Marshal.SizeOf(typeof(char)) * 8193);
+            IntPtr valueBuffer = Marshal.AllocCoTaskMem(Marshal.SizeOf(typeof(char)) * 8193);
 
             openDB(Form_Login._Form_LoginInstance.DB_FILE);
             
@@ -94,12 +94,12 @@ namespace SCAN.lib
                 }
                 if (val == 1)
                 {
-                    int x = Bt.FileLib.SQLite.btSQLiteCmdGetValueCount(sqlCmdIdx);
-                    string[] item = new string[x];
-                    for (int i = 0; i < x; i++)
+                    int valueCount = Bt.FileLib.SQLite.btSQLiteCmdGetValueCount(sqlCmdIdx);
+                    string[] item = new string[valueCount];
+                    for (int i = 0; i < valueCount; i++)
                     {
-                        Bt.FileLib.SQLite.btSQLiteCmdGetValue(sqlCmdIdx, i, strkey, 8192);
-                        item[i] = Marshal.PtrToStringUni(strkey);
+                        Bt.FileLib.SQLite.btSQLiteCmdGetValue(sqlCmdIdx, i, valueBuffer, 8192);
+                        item[i] = Marshal.PtrToStringUni(valueBuffer);
                     }
                     items.Add(item);
                 }
@@ -108,7 +108,7 @@ namespace SCAN.lib
         L:
             if (sqlCmdIdx > 0)
                 Bt.FileLib.SQLite.btSQLiteCmdDelete(sqlCmdIdx);
-            Marshal.FreeCoTaskMem(strkey);
+            Marshal.FreeCoTaskMem(valueBuffer);
             // closeDB closes the handle once and resets dbIdx.
             closeDB();
         }
