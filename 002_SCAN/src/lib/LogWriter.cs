@@ -69,21 +69,21 @@ namespace SCAN.lib
             }
         }
 
-        public void Log(string[] arry)
+        public void Log(string[] values)
         {
             try
             {
                 using (StreamWriter txtWriter = System.IO.File.AppendText(m_exePath + "\\log.txt"))
                 {
                     string msg = "[";
-                    Boolean fg = true;
+                    Boolean isFirst = true;
 
-                    foreach (string s in arry)
+                    foreach (string s in values)
                     {
                         // Every value is quoted and followed by a newline, with a comma before all
                         // but the first; ["a","b"] gives "[" "a" newline ,"b" newline "]".
-                        msg = msg + string.Format("{0}\"{1}\"\n", (fg) ? "" : ",", s);
-                        fg = false;
+                        msg = msg + string.Format("{0}\"{1}\"\n", (isFirst) ? "" : ",", s);
+                        isFirst = false;
                     }
 
                     msg += "]";
