@@ -93,7 +93,7 @@ namespace CsvReadWrite
       StringBuilder currentLine = new StringBuilder();
       char[] temp = new char[1];
       StringBuilder comparedString = new StringBuilder();
-      bool tempBool = false;
+      bool delimiterFound = false;
       do
       {
         sr.Read(temp, 0, 1);
@@ -107,17 +107,17 @@ namespace CsvReadWrite
         else
         {
           if (delimiter == comparedString.ToString())
-            tempBool = true;
+            delimiterFound = true;
         }
       }
-      while (!sr.EndOfStream && !tempBool);
+      while (!sr.EndOfStream && !delimiterFound);
       if (currentLine.Length <= 1)
       {
         return null;
       }
       else
       {
-        if (tempBool == true)
+        if (delimiterFound == true)
         {
           currentLine = currentLine.Remove(currentLine.Length - delimiter.Length, delimiter.Length);
         }
