@@ -172,11 +172,9 @@ namespace CsvReadWrite
 
         public List<string> ReadRow()
         {
-            StreamReader sr = reader;
             string line = string.Empty;
-            StringBuilder readingField = new StringBuilder();
           // This calls StreamReader's own ReadLine, not the delimiter extension.
-          if ((line = sr.ReadLine()) != null) {
+          if ((line = reader.ReadLine()) != null) {
             List<string> currentData = new List<string>();
 
             // Splits on each comma outside double quotes; a quoted field loses its quotes and its
