@@ -85,7 +85,7 @@ namespace SCAN.lib
 
         public Dictionary<string, string> bindCsvData(List<string> csv, Dictionary<string, string> cols)
         {
-            int iterator = 0;
+            int csvIndex = 0;
 
             if (cols == null) {
                 cols = new Dictionary<string, string>(__COLUMNS);   
@@ -98,10 +98,10 @@ namespace SCAN.lib
 
                 foreach (string col in colsKeys)
                 {
-                    if (iterator >= csv.Count)
+                    if (csvIndex >= csv.Count)
                         break;
 
-                    cols[col] = csv[iterator++];
+                    cols[col] = csv[csvIndex++];
                 }
             }
             catch (Exception)
