@@ -93,7 +93,7 @@ namespace CsvReadWrite
       StringBuilder currentLine = new StringBuilder();
       char[] temp = new char[1];
       StringBuilder comparedString = new StringBuilder();
-      bool tempBool = false;
+      bool delimiterFound = false;
       do
       {
         sr.Read(temp, 0, 1);
@@ -107,17 +107,17 @@ namespace CsvReadWrite
         else
         {
           if (delimiter == comparedString.ToString())
-            tempBool = true;
+            delimiterFound = true;
         }
       }
-      while (!sr.EndOfStream && !tempBool);
+      while (!sr.EndOfStream && !delimiterFound);
       if (currentLine.Length <= 1)
       {
         return null;
       }
       else
       {
-        if (tempBool == true)
+        if (delimiterFound == true)
         {
           currentLine = currentLine.Remove(currentLine.Length - delimiter.Length, delimiter.Length);
         }
@@ -172,11 +172,9 @@ namespace CsvReadWrite
 
         public List<string> ReadRow()
         {
-            StreamReader sr = reader;
             string line = string.Empty;
-            StringBuilder readingField = new StringBuilder();
           // This calls StreamReader's own ReadLine, not the delimiter extension.
-          if ((line = sr.ReadLine()) != null) {
+          if ((line = reader.ReadLine()) != null) {
             List<string> currentData = new List<string>();
 
             // Splits on each comma outside double quotes; a quoted field loses its quotes and its
